@@ -1,0 +1,244 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class InputManager : MonoBehaviour {
+	public ManagerGameplay mGameplay;
+
+	public void Awake(){
+		GameObject goMG = GameObject.Find ("ManagerGameplay");
+		mGameplay = goMG.GetComponent<ManagerGameplay> ();
+	}
+	
+	void Start () {
+	
+	}
+
+	void Update () {
+		if (Input.touchCount > 0){
+			Touch[] myTouches = Input.touches;
+			for (int i=0;i<myTouches.Length;i++){
+				Vector2 p = new Vector2(myTouches[i].position.x,myTouches[i].position.y);
+				foreach (Transform gold in mGameplay.goldList){
+					if (gold != null){
+						if (Vector2.Distance(new Vector2(gold.position.x,gold.position.y), 
+						                     new Vector2(CastRayToWorld(p).x,CastRayToWorld(p).y)) < 1f
+						    && !gold.GetComponent<GoldCoin>().isPickedUp){
+							gold.GetComponent<GoldCoin>().OnPickUp();
+						}
+					}
+				}
+				for (int j=0;j<mGameplay.soldierLists.Length;j++) {
+					foreach (Transform soldier in mGameplay.soldierLists[j]) {
+						if (soldier != null && soldier.GetComponent<Soldier> ().isWaitingToReload) {
+							if (Vector2.Distance (new Vector2 (soldier.GetComponent<Soldier> ().reloadIcon.position.x, soldier.GetComponent<Soldier> ().reloadIcon.position.y), 
+                                    CastRayToWorld (p)) < 0.7f) {
+								soldier.GetComponent<Soldier> ().OnClickToReload ();
+							}
+						}
+					}
+				}
+				if (mGameplay.isSniperWaitingCommand){
+					if (CastRayToWorld(p).y > -2f){
+						CheckForSniperTarget(p);
+					}
+				}
+				if (mGameplay.isChocoWaitingTarget){
+					if (CastRayToWorld(p).y > -2f){
+						CheckForChocoDelivery(p);
+					}
+				}
+				if (mGameplay.mGeneral.panelTop.isPausedFromGearButton){
+					if (CastRayToWorld(p).y < 2.5f){
+						continue;
+					}
+				}
+				if (!mGameplay.panelSpot.isEnabledDeploy && mGameplay.panelSpot.isEnabledRetreat){
+					if (CastRayToWorld(p).y > -2.5f){
+						mGameplay.panelSpot.DisableDelay(0.2f);
+					}
+				}
+			}
+		}
+		else if (Input.GetMouseButtonDown(0)){
+			Vector3 position_screen = Input.mousePosition;
+			Vector2 p = new Vector2(position_screen.x,position_screen.y);
+			foreach (Transform gold in mGameplay.goldList){
+				if (gold != null){
+					if (Vector2.Distance(new Vector2(gold.position.x,gold.position.y), 
+					                     CastRayToWorld(p)) < 1
+					    && !gold.GetComponent<GoldCoin>().isPickedUp){
+						gold.GetComponent<GoldCoin>().OnPickUp();
+					}
+				}
+			}
+			for (int i=0;i<mGameplay.soldierLists.Length;i++){
+				foreach (Transform soldier in mGameplay.soldierLists[i]){
+					if (soldier != null && soldier.GetComponent<Soldier>().isWaitingToReload){
+						if (Vector2.Distance (new Vector2 (soldier.GetComponent<Soldier> ().reloadIcon.position.x, soldier.GetComponent<Soldier> ().reloadIcon.position.y), 
+                                CastRayToWorld (p)) < 0.7f) {
+							soldier.GetComponent<Soldier> ().OnClickToReload ();
+						}
+					}
+				}
+			}
+			if (mGameplay.isSniperWaitingCommand){
+				if (CastRayToWorld(p).y > -2f){
+					CheckForSniperTarget(p);
+				}
+			}
+			if (mGameplay.isChocoWaitingTarget){
+				if (CastRayToWorld(p).y > -2f){
+					CheckForChocoDelivery(p);
+				}
+			}
+			if (mGameplay.mGeneral.panelTop.isPausedFromGearButton){
+				if (CastRayToWorld(p).y < 2.5f){
+					return;
+				}
+			}
+			if (!mGameplay.panelSpot.isEnabledDeploy && mGameplay.panelSpot.isEnabledRetreat){
+				if (CastRayToWorld(p).y > -2.5f){
+					mGameplay.panelSpot.DisableDelay(0.2f);
+				}
+			}
+		}
+	}
+	public void CheckForSniperTarget(Vector2 touchP){
+		List<Transform> zombieList = new List<Transform> ();
+		List<float> zombieDistance = new List<float> ();
+		for (int i=0;i<mGameplay.zombieLists.Length;i++){
+			foreach (Transform z in mGameplay.zombieLists[i]){
+				float rangeMarkZombie = 3;
+				float distZtoP = Vector2.Distance(new Vector2(z.position.x,z.position.y),new Vector2(CastRayToWorld(touchP).x,CastRayToWorld(touchP).y));
+				if (distZtoP < rangeMarkZombie){
+					if (zombieDistance.Count > 0){
+						bool isInserted = false;
+						for (int j=0;j<zombieDistance.Count;j++){
+							if ( distZtoP < zombieDistance[j]){
+								zombieDistance.Insert(j,distZtoP);
+								zombieList.Insert(j,z);
+								isInserted = true;
+								break;
+							}
+						}
+						if (!isInserted){
+							zombieDistance.Add(distZtoP);
+							zombieList.Add(z);
+						}
+					}
+					else {
+						zombieDistance.Add(distZtoP);
+						zombieList.Add(z);
+					}
+				}
+			}
+		}
+		if (zombieList.Count > 0){
+			for (int i=0;i<zombieList.Count;i++){
+				if (i >= mGameplay.mGeneral.tempSniper.GetComponent<Sniper>().paraMultiShot){
+					break;
+				}
+				Transform tempTargetMarker = (Transform)Instantiate(mGameplay.prefTargetMarker);
+				tempTargetMarker.position = zombieList[i].position + new Vector3(0,1,-0.5f);
+				tempTargetMarker.SetParent(zombieList[i]);
+				zombieList[i].GetComponent<Zombie>().OnShotSniperDelayed(Random.Range(1.6f,2.2f));
+
+			}
+			mGameplay.mGeneral.panelTutorial.OnHide();
+			mGameplay.isSniperWaitingCommand = false;
+			int cost = mGameplay.mGeneral.tempSniper.GetComponent<Soldier> ().cost;
+			if (cost <= mGameplay.mGeneral.numCoin) {
+				mGameplay.mGeneral.panelTop.popupText.GetComponent<PopupText> ().OnAppear ("- " + cost.ToString ());
+				mGameplay.mGeneral.SpendCoin (cost);
+				foreach (Transform p in mGameplay.mGeneral.panelDeploy.buttonList) {
+					if (p.GetComponent<ButtonDeploy> ().isHighlightedInGame) {
+						p.GetComponent<ButtonDeploy>().OnToggleHighlightInGame();
+						p.GetComponent<ButtonDeploy>().StartCoolDown();
+						p.GetComponent<ButtonDeploy>().tCoolDown = 20f;
+					}
+				}
+			}
+			else {
+				mGameplay.mGeneral.panelTop.popupText.GetComponent<PopupText> ().OnAppear ("Not Enough Coin.");
+				foreach (Transform p in mGameplay.mGeneral.panelDeploy.buttonList) {
+					if (p.GetComponent<ButtonDeploy> ().isHighlightedInGame) {
+						p.GetComponent<ButtonDeploy>().OnToggleHighlightInGame();
+					}
+				}
+			}
+		}
+	}
+	public void CheckForChocoDelivery(Vector2 touchP){
+		List<Transform> soldierList = new List<Transform> ();
+		List<float> soldierDistance = new List<float> ();
+		for (int i=0;i<mGameplay.soldierLists.Length;i++){
+			foreach (Transform p in mGameplay.soldierLists[i]){
+				if (!p.GetComponent<Soldier>().isInstantDeploy){
+					float rangeMarkZombie = 3;
+					float distStoP = Vector2.Distance(new Vector2(p.position.x,p.position.y),new Vector2(CastRayToWorld(touchP).x,CastRayToWorld(touchP).y));
+					if (distStoP < rangeMarkZombie){
+						if (soldierDistance.Count > 0){
+							bool isInserted = false;
+							for (int j=0;j<soldierDistance.Count;j++){
+								if ( distStoP < soldierDistance[j]){
+									soldierDistance.Insert(j,distStoP);
+									soldierList.Insert(j,p);
+									isInserted = true;
+									break;
+								}
+							}
+							if (!isInserted){
+								soldierDistance.Add(distStoP);
+								soldierList.Add(p);
+							}
+						}
+						else {
+							soldierDistance.Add(distStoP);
+							soldierList.Add(p);
+						}
+					}
+				}
+			}
+		}
+		if (soldierList.Count > 0){
+			for (int i=0;i<soldierList.Count;i++){
+				if (i >= mGameplay.mGeneral.tempChocolate.GetComponent<Chocolate>().paraMultiShot){
+					break;
+				}
+				Transform tempTargetChoco = (Transform)Instantiate(mGameplay.prefTargetChoco);
+				tempTargetChoco.position = soldierList[i].position + new Vector3(0,1.3f,-0.5f);
+				tempTargetChoco.SetParent(soldierList[i]);
+				soldierList[i].GetComponent<Soldier>().EatChocolate(mGameplay.mGeneral.tempChocolate.GetComponent<Chocolate>().paraDuration);
+				
+			}
+			mGameplay.mGeneral.panelTutorial.OnHide();
+			mGameplay.isChocoWaitingTarget = false;
+			int cost = mGameplay.mGeneral.tempChocolate.GetComponent<Soldier> ().cost;
+			if (cost <= mGameplay.mGeneral.numCoin) {
+				mGameplay.mGeneral.panelTop.popupText.GetComponent<PopupText> ().OnAppear ("- " + cost.ToString ());
+				mGameplay.mGeneral.SpendCoin (cost);
+				foreach (Transform p in mGameplay.mGeneral.panelDeploy.buttonList) {
+					if (p.GetComponent<ButtonDeploy> ().isHighlightedInGame) {
+						p.GetComponent<ButtonDeploy>().OnToggleHighlightInGame();
+						p.GetComponent<ButtonDeploy>().StartCoolDown();
+					}
+				}
+			}
+			else {
+				mGameplay.mGeneral.panelTop.popupText.GetComponent<PopupText> ().OnAppear ("Not Enough Coin.");
+				foreach (Transform p in mGameplay.mGeneral.panelDeploy.buttonList) {
+					if (p.GetComponent<ButtonDeploy> ().isHighlightedInGame) {
+						p.GetComponent<ButtonDeploy>().OnToggleHighlightInGame();
+					}
+				}
+			}
+		}
+	}
+
+	public static Vector3 CastRayToWorld(Vector3 position_screen)
+	{		
+		Ray ray = Camera.main.ScreenPointToRay(position_screen);
+		Vector3 position_world = ray.origin + ray.direction * 1f;
+		return position_world;
+	}
+}

@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ZombieBomb : Zombie
+{
+	public override void Awake () {
+		base.Awake();
+	}
+	
+	public override void Start () {
+		base.Start();
+	}
+	
+	public override void Update () {
+		base.Update();
+	}
+}

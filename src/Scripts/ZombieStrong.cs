@@ -1,0 +1,18 @@
+using UnityEngine;
+
+public class ZombieStrong : Zombie
+{
+	public override void Awake () {
+		base.Awake();
+		
+		isHeadBlasted = true;
+	}
+	
+	public override void Start () {
+		base.Start();
+	}
+	
+	public override void Update () {
+		base.Update();
+	}
+}
