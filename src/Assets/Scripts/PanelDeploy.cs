@@ -151,7 +151,7 @@ public class PanelDeploy : AnimatedObject
             {
                 t.GetComponent<ButtonDeploy>().unlockParent.gameObject.SetActive(false);
             }
-            if (t.GetComponent<ButtonDeploy>().state == ButtonDeploy.State.Deployed)
+            if (t.GetComponent<ButtonDeploy>().state == ButtonDeploy.State.Highlighed)
             {
                 t.GetComponent<ButtonDeploy>().OnRemove();
                 t.GetComponent<Image>().enabled = false;

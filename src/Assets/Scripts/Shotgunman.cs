@@ -77,8 +77,8 @@ public class Shotgunman : Soldier {
 
 
 
-		paraMag = skillMag.GetComponent<Skill> ().lvl * 1 + (float)paraMagInitial;
-		paraMagNext = (1 + skillMag.GetComponent<Skill> ().lvl) * 1 + (float)paraMagInitial;
+		paraMag = skillMag.GetComponent<Skill> ().lvl * 1 + paraMagInitial;
+		paraMagNext = (1 + skillMag.GetComponent<Skill> ().lvl) * 1 + paraMagInitial;
 		paraRange = skillRange.GetComponent<Skill> ().lvl * 1 + (float)paraRangeInitial;
 		paraRangeNext = (1 + skillRange.GetComponent<Skill> ().lvl) * 1 + (float)paraRangeInitial;
 

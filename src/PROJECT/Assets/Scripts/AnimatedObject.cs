@@ -151,7 +151,7 @@ public class AnimatedObject : MonoBehaviour {
 	////////////////////////////////
 	// external interface
 	
-	public virtual void StartMoving(Vector2 sPosition, Vector2 ePosition, float length, bool isSlowingDown)
+	public virtual void StartMoving(Vector2 sPosition, Vector2 ePosition, float length, bool isSlowingDown = true)
 	{
 		this.isSlowingDown = isSlowingDown;
 		isMoving = true;
@@ -162,7 +162,7 @@ public class AnimatedObject : MonoBehaviour {
 		pCurrent = pStart;
 	}
 	
-	public virtual void StartMovingBounce(Vector2 sPosition, Vector2 ePosition, float length, bool isSlowingDown)
+	public virtual void StartMovingBounce(Vector2 sPosition, Vector2 ePosition, float length, bool isSlowingDown = true)
 	{
 		this.isSlowingDown = isSlowingDown;
 		isMoving = true;

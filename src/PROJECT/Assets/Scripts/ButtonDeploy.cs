@@ -99,7 +99,7 @@ public class ButtonDeploy : AnimatedObject {
 		{
 		case State.Locked:
 			// locked button, click to open
-			if(panelDeploy.mGeneral.state == MainStates.STATES.STATE_DEPLOY)
+			if(panelDeploy.mGeneral.state == ManagerGeneral.State.Levelup)
 			{
 				// show unlock panel
 				if(costToUnlock <= panelDeploy.mGeneral.numBadge)
@@ -118,7 +118,7 @@ public class ButtonDeploy : AnimatedObject {
 			
 		// turn to highlighted
 		case State.Empty:
-			if(panelDeploy.mGeneral.state == MainStates.STATES.STATE_DEPLOY)
+			if(panelDeploy.mGeneral.state == ManagerGeneral.State.Levelup)
 			{
 				OnHighlightInLevelup();
 			}
@@ -130,7 +130,7 @@ public class ButtonDeploy : AnimatedObject {
 			break;
 			
 		case State.Deployed:
-			if(panelDeploy.mGeneral.state == MainStates.STATES.STATE_DEPLOY)
+			if(panelDeploy.mGeneral.state == ManagerGeneral.State.Levelup)
 			{
 				ButtonDeployRemove remove = 
 					panelDeploy.buttonDeployRemove.GetComponent<ButtonDeployRemove>();

@@ -1,0 +1,4 @@
+// the pause menu's buttons slide in and away as PanelRate does
+public class ButtonQuit : PanelRate
+{
+}

@@ -1,0 +1,4 @@
+// the tutorial text: appears (scales) through AnimatedObject.OnAppear
+public class TextTutorial : AnimatedObject
+{
+}
