@@ -264,6 +264,9 @@ public class PanelSkillThumb : MonoBehaviour
 				selectedSkillButton.IncrementStar();
 				// refresh new cost
 				this.cost.GetComponent<Text>().text = "Cost: " + selectedSkillButton.skill.cost.ToString();
+				// if in tutorial, invoke tutorial panel
+				if (mLevelup.mGeneral.panelTutorial.isInTutorial)
+					mLevelup.mGeneral.panelTutorial.StartTutUpgradeDoneDelayed();
 			}
 			else
 			{

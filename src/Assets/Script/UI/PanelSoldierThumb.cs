@@ -37,7 +37,7 @@ public class PanelSoldierThumb : MonoBehaviour
 	{
 		foreach (Transform button in mLevelup.mGeneral.panelDeploy.buttonList)
 		{
-			if (button.GetComponent<ButtonDeploy>().state == ButtonDeploy.State.Empty)
+			if (button.GetComponent<ButtonDeploy>().state == ButtonDeploy.State.Highlighed)
 			{
 				return button.GetComponent<ButtonDeploy>();
 			}
