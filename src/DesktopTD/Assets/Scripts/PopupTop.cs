@@ -131,5 +131,6 @@ public class PanelTop : MonoBehaviour
 
 	public void OnClick_TopPurchase()
 	{
+		this.mGeneral.panelDeploy.OnClickButtonIAP();
 	}
 }

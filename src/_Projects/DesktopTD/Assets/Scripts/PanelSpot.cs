@@ -166,6 +166,12 @@ public class PanelSpot : MonoBehaviour
 		}
 	}
 
+	// the retreat button: light the spots of deployed gunmen
+	public void OnClickRetreat()
+	{
+		Enable(Spot.State.HighlightedRetreat);
+	}
+
 	public void Disable()
 	{		
 		for(int i = 0;i < this.colMax; i++)
