@@ -42,7 +42,7 @@ namespace Player
 				panel.black = Img("Black", panel.transform).transform;
 				wiki.gunmanPanelList.Add(panel.transform);
 			}
-			Hidden(wiki.gameObject);
+			main.gunmanWiki = Hidden(wiki.gameObject).transform;
 		}
 	}
 }

@@ -29,7 +29,7 @@ namespace Player
 		public static List<Transform> Soldiers()
 		{
 			Rifleman rifleman = MakeSoldier<Rifleman>("Rifleman", 20, 0, "skillDmg", typeof(SkillDmg), "skillMelee", typeof(SkillMelee), "skillHP", typeof(SkillHP), "skillRange", typeof(SkillRange));
-			Tune(rifleman, 2f, 40f, 6, 0.6f, 1.5f);
+			Tune(rifleman, 3f, 40f, 6, 0.6f, 1.5f);
 			rifleman.paraMeleeInitial = 3f;
 			rifleman.paraRangeInitial = 5f;
 
@@ -136,7 +136,7 @@ namespace Player
 
 			return List(MakeZombie<ZombieNormal>("ZombieNormal", 10f, -0.35f, 4f), MakeZombie<ZombieStrong>("ZombieStrong", 25f, -0.3f, 6f),
 				MakeZombie<ZombieSkeleton>("ZombieSkeleton", 15f, -0.5f, 4f), parachute, MakeZombie<ZombieBomb>("ZombieBomb", 20f, -0.4f, 8f), axe,
-				MakeZombie<ZombieStrongStick>("ZombieStrongStick", 40f, -0.25f, 10f));
+				MakeZombie<ZombieStrongStick>("ZombieStrongStick", 40f, -0.22f, 8f));
 		}
 
 		static T MakeZombie<T>(string name, float hp, float speed, float melee) where T : Zombie
