@@ -12,7 +12,6 @@ namespace Tests
 {
 	public class Game
 	{
-		public readonly StringWriter output = new StringWriter();
 		readonly Commands commands;
 
 		public Game(string scene = "MainMenu", int seed = 1)
@@ -21,7 +20,7 @@ namespace Tests
 			PlayerPrefs.UseFile(null);
 			Random.InitState(seed);
 			Commands.RegisterScenes();
-			commands = new Commands(output);
+			commands = new Commands(new StringWriter());
 			Host.LoadScene(scene);
 			Host.Frame();
 		}
@@ -37,24 +36,49 @@ namespace Tests
 		public static ManagerGameplay Gameplay { get { return General.mGameplay; } }
 		public static T Find<T>(string name) { return GameObject.Find(name).GetComponent<T>(); }
 
-		// a person who taps every reload icon and every gold coin while time passes
-		public Game Fight(float seconds)
+		// a person who taps every reload icon and every gold coin, and the rush message, until done
+		public Game FightUntil(System.Func<bool> done, float seconds = 150)
 		{
-			for (float t = 0; t < seconds; t += 0.5f)
+			for (float t = 0; t < seconds && !done(); t += 0.5f)
 			{
 				Host.Run(0.5f);
-				foreach (Transform soldier in Gameplay.soldierLists.SelectMany(l => l).ToList())
-					if (soldier != null && soldier.GetComponent<Soldier>().isWaitingToReload)
-						commands.Tap(soldier.GetComponent<Soldier>().reloadIcon.position.x, soldier.GetComponent<Soldier>().reloadIcon.position.y);
-				foreach (Transform gold in Gameplay.goldList.ToList())
-					if (gold != null && !gold.GetComponent<GoldCoin>().isPickedUp)
-						commands.Tap(gold.position.x, gold.position.y);
+				Reload();
+				Collect();
 				if (General.panelTutorial.isInTutorial && General.panelTutorial.step == PanelTutorial.Step.CustomizedMessage)
 					Do("click PanelTutorial OnClick");
-				if (Gameplay.stage == ManagerGameplay.Stage.Finishing)
-					break;
 			}
 			return this;
+		}
+
+		public Game Fight(float seconds)
+		{
+			return FightUntil(() => Gameplay.stage == ManagerGameplay.Stage.Finishing, seconds);
+		}
+
+		public Game Reload()
+		{
+			foreach (Soldier soldier in Soldiers())
+				if (soldier.isWaitingToReload)
+					commands.Tap(soldier.reloadIcon.position.x, soldier.reloadIcon.position.y);
+			return this;
+		}
+
+		public Game Collect()
+		{
+			foreach (Transform gold in Gameplay.goldList.ToList())
+				if (gold != null && !gold.GetComponent<GoldCoin>().isPickedUp)
+					commands.Tap(gold.position.x, gold.position.y);
+			return this;
+		}
+
+		public static System.Collections.Generic.List<Soldier> Soldiers()
+		{
+			return Gameplay.soldierLists.SelectMany(l => l).Where(s => s != null).Select(s => s.GetComponent<Soldier>()).ToList();
+		}
+
+		public static System.Collections.Generic.List<Zombie> Zombies()
+		{
+			return Gameplay.zombieLists.SelectMany(l => l).Where(z => z != null).Select(z => z.GetComponent<Zombie>()).ToList();
 		}
 
 		// a new game through the main menu, the intro tutorial read up to the first deploy
@@ -64,9 +88,37 @@ namespace Tests
 				"click PanelTutorial OnClick", "click PanelTutorial OnClick", "click PanelTutorial OnClick");
 		}
 
-		public string Show()
+		// saved progress (missions won, badges, tutorials done) resumed from the main menu
+		public static Game Resume(int missionsWon, int badges = 0, string tutorialLeft = "")
 		{
-			return Commands.Show();
+			Game g = new Game("MainMenu");
+			for (int i = 0; i < missionsWon; i++)
+				PlayerPrefs.SetInt("mission" + i, 3);
+			PlayerPrefs.SetInt("badge", badges);
+			foreach (string t in new[] { "CompleteIntro", "CompleteLevelup", "CompleteRetreat", "CompleteSubM" })
+				if (t != tutorialLeft)
+					PlayerPrefs.SetString(t, "TRUE");
+			return g.Do("click ManagerMain OnClickResume", "wait 3");
+		}
+
+		// the battle of mission N with the gunmen of these thumbs assembled into the empty slots from
+		// slot 2 on (slot 1 keeps his Rifleman)
+		public static Game Battle(int mission, params int[] gunmen)
+		{
+			Game g = Resume(mission);
+			if (mission == 0)
+				return g;
+			g.Do("click PanelMission" + (mission / 24 + 1) + " OnClickButtonMission " + mission, "wait 4",
+				"click ButtonAssemble OnClick", "click PanelDeploy OnClick 1", "click PanelSoldierThumb OnClick 0");
+			for (int i = 0; i < gunmen.Length; i++)
+				g.Do("click PanelDeploy OnClick " + (i + 2), "click PanelSoldierThumb OnClick " + gunmen[i]);
+			return g.Do("click ManagerLevelup OnClickStartNext", "wait 3");
+		}
+
+		// the texts of the active objects
+		public static System.Collections.Generic.List<string> Texts()
+		{
+			return Host.Objects.Where(o => o.activeInHierarchy && o.GetComponent<UnityEngine.UI.Text>() != null).Select(o => o.GetComponent<UnityEngine.UI.Text>().text).ToList();
 		}
 	}
 }
