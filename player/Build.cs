@@ -6,6 +6,12 @@ using UnityEngine.UI;
 
 namespace Player
 {
+	// a button's onClick that calls another object (its target may be hidden, as in Unity)
+	public class OnClickTarget : MonoBehaviour
+	{
+		public Component target;
+	}
+
 	static class Build
 	{
 		// an object at a local position under parent (a root object when parent is null)

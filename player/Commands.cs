@@ -89,7 +89,8 @@ namespace Player
 				return;
 			}
 			object[] args = argument == null ? new object[0] : new[] { argument };
-			foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>())
+			OnClickTarget onClick = go.GetComponent<OnClickTarget>();
+			foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>().Concat(onClick != null ? onClick.target.gameObject.GetComponents<MonoBehaviour>() : new MonoBehaviour[0]))
 			{
 				MethodInfo method = behaviour.GetType().GetMethods().FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length
 					&& (args.Length == 0 || m.GetParameters()[0].ParameterType == typeof(int)));

@@ -58,11 +58,12 @@ namespace Player
 			top.black = Hidden(Img("BlackTop", top.transform).gameObject).transform;
 			top.buttonGear = Img("ButtonGear", top.transform, 8f, 0).transform;
 
-			// the pause menu slides down from above the screen
-			ButtonQuit quit = UI<ButtonQuit>("ButtonQuit", top.transform, 7.8f, 6.6f);
-			ButtonMusic music = UI<ButtonMusic>("ButtonMusic", top.transform, 7.8f, 5.4f);
-			ButtonRate rate = UI<ButtonRate>("ButtonRate", top.transform, 7.8f, 4.2f);
+			// the pause menu slides down from above the screen, its buttons call PanelTop
+			ButtonQuit quit = UI<ButtonQuit>("ButtonQuit", null, 7.8f, 11f);
+			ButtonMusic music = UI<ButtonMusic>("ButtonMusic", null, 7.8f, 9.8f);
+			ButtonRate rate = UI<ButtonRate>("ButtonRate", null, 7.8f, 8.6f);
 			quit.black = music.black = rate.black = top.black;
+			quit.gameObject.AddComponent<OnClickTarget>().target = music.gameObject.AddComponent<OnClickTarget>().target = rate.gameObject.AddComponent<OnClickTarget>().target = top;
 			music.button = music.transform;
 			top.buttonQuit = quit.transform;
 			top.buttonMusic = music.transform;
@@ -82,12 +83,14 @@ namespace Player
 
 		static PanelTutorial Tutorial()
 		{
-			PanelTutorial tutorial = Make<PanelTutorial>("PanelTutorial", null);
+			// a world-space canvas: the script places its text and arrow in canvas units
+			PanelTutorial tutorial = Make<PanelTutorial>("PanelTutorial", null, 4.7f, 2.3f);
+			tutorial.transform.localScale = new Vector3(0.01f, 0.01f, 1f);
 			tutorial.gameObject.AddComponent<Canvas>();
 			tutorial.black = Hidden(Img("BlackTutorial", tutorial.transform).gameObject).transform;
-			tutorial.textTutorial = Hidden(Label("TextTutorial", tutorial.transform, 0, 1f).gameObject).AddComponent<TextTutorial>();
-			tutorial.arrow = Hidden(Img("Arrow", tutorial.transform).gameObject).transform;
-			tutorial.textTap = Hidden(Label("TextTap", tutorial.transform, 0, -3f, "Tap to continue").gameObject).transform;
+			tutorial.textTutorial = Hidden(Label("TextTutorial", tutorial.transform, -467.5f, -279.2f).gameObject).AddComponent<TextTutorial>();
+			tutorial.arrow = Hidden(Img("Arrow", tutorial.transform, -473f, -281.6f).gameObject).transform;
+			tutorial.textTap = Hidden(Label("TextTap", tutorial.transform, -467.5f, -330f, "Tap to continue").gameObject).transform;
 			tutorial.audioZombie = Audio("AudioZombie", tutorial.transform);
 			return tutorial;
 		}

@@ -10,7 +10,7 @@ namespace Player
 		static void Main()
 		{
 			PlayerPrefs.UseFile(Environment.GetEnvironmentVariable("ZOMBIE_GUNMAN_PREFS") ?? "zombie-gunman.prefs");
-			WP8CallBack.OnOpenUrlRate += url => Console.WriteLine("platform: open the rate page " + url);
+			WP8CallBack.OnOpenUrlRate += url => Console.WriteLine("platform: open the rate page" + (url == "" ? "" : " " + url));
 			WP8CallBack.OnQueryPrice += id => Console.WriteLine("platform: price query for " + id);
 			WP8CallBack.OnPurchase += id => Console.WriteLine("platform: purchase request for " + id);
 

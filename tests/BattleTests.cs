@@ -213,7 +213,7 @@ namespace Tests
 			g.Do("wait 2");
 			Assert.Equal(x, Game.Zombies()[0].transform.position.x);
 
-			g.Do("click PanelTop OnClick_Quit");
+			g.Do("click ButtonQuit OnClick_Quit");
 			Assert.Equal("MainMenu", Host.SceneName);
 		}
 	}
