@@ -34,31 +34,26 @@ namespace Player
 		public static T Sprite<T>(string name, Transform parent, float x = 0, float y = 0) where T : Component
 		{
 			T c = Make<T>(name, parent, x, y);
-			if (c.GetComponent<SpriteRenderer>() == null)
-				c.gameObject.AddComponent<SpriteRenderer>().sprite = Art(name);
+			(c.GetComponent<SpriteRenderer>() ?? c.gameObject.AddComponent<SpriteRenderer>()).sprite = Art(name);
 			return c;
 		}
 
 		public static T UI<T>(string name, Transform parent, float x = 0, float y = 0) where T : Component
 		{
 			T c = Make<T>(name, parent, x, y);
-			if (c.GetComponent<Image>() == null)
-				c.gameObject.AddComponent<Image>().sprite = Art(name);
+			(c.GetComponent<Image>() ?? c.gameObject.AddComponent<Image>()).sprite = Art(name);
 			return c;
 		}
 
 		public static Image Img(string name, Transform parent, float x = 0, float y = 0)
 		{
-			Image image = Make<Image>(name, parent, x, y);
-			image.sprite = Art(name);
-			return image;
+			return UI<Image>(name, parent, x, y);
 		}
 
 		public static Text Label(string name, Transform parent, float x = 0, float y = 0, string text = "")
 		{
 			Text label = Make<Text>(name, parent, x, y);
 			label.text = text;
-			label.color = Color.white;
 			return label;
 		}
 
