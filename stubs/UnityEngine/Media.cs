@@ -28,10 +28,6 @@ namespace UnityEngine {
 			Vector3 c = transform.position;
 			return new Vector3(((position.x - c.x) / HalfWidth + 1f) * 0.5f * pixelWidth, ((position.y - c.y) / orthographicSize + 1f) * 0.5f * pixelHeight, position.z - c.z);
 		}
-		internal override void CopyFrom(Component src, Func<object, object> remap) {
-			base.CopyFrom(src, remap);
-			orthographicSize = ((Camera)src).orthographicSize;
-		}
 	}
 
 	public enum WrapMode { Default = 0, Once = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
@@ -95,9 +91,7 @@ namespace UnityEngine {
 		}
 		internal override void CopyFrom(Component src, Func<object, object> remap) {
 			base.CopyFrom(src, remap);
-			var a = (Animation)src;
-			clip = a.clip;
-			states = a.states.Select(s => s.Copy()).ToList();
+			states = ((Animation)src).states.Select(s => s.Copy()).ToList();
 		}
 	}
 
@@ -105,10 +99,6 @@ namespace UnityEngine {
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
-		internal override void CopyFrom(Component src, Func<object, object> remap) {
-			base.CopyFrom(src, remap);
-			isPlaying = ((AudioSource)src).isPlaying;
-		}
 	}
 
 	public class AudioListener : Behaviour {
@@ -126,9 +116,8 @@ namespace UnityEngine {
 		public int sortingOrder { get; set; }
 		public Material material { get { return mat ?? (mat = new Material { name = "Material" }); } }
 		internal override void CopyFrom(Component src, Func<object, object> remap) {
+			base.CopyFrom(src, remap);
 			var r = (Renderer)src;
-			enabled = r.enabled;
-			sortingOrder = r.sortingOrder;
 			if (r.mat != null) mat = new Material { name = r.mat.name, color = r.mat.color };
 		}
 	}
@@ -136,12 +125,6 @@ namespace UnityEngine {
 	public class SpriteRenderer : Renderer {
 		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
-		internal override void CopyFrom(Component src, Func<object, object> remap) {
-			base.CopyFrom(src, remap);
-			var r = (SpriteRenderer)src;
-			sprite = r.sprite;
-			color = r.color;
-		}
 	}
 
 	public class Sprite : Object {
@@ -154,9 +137,5 @@ namespace UnityEngine {
 
 	public class Canvas : Behaviour {
 		public int sortingOrder { get; set; }
-		internal override void CopyFrom(Component src, Func<object, object> remap) {
-			base.CopyFrom(src, remap);
-			sortingOrder = ((Canvas)src).sortingOrder;
-		}
 	}
 }

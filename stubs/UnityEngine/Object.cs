@@ -31,12 +31,7 @@ namespace UnityEngine {
 		// Clones the whole hierarchy of original; returns the counterpart of original in the clone.
 		static T Clone<T>(T original, bool place, Vector3 pos, Quaternion rot) where T : Object {
 			if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject srcRoot = original as GameObject ?? (original as Component)?.gameObject;
-			if (srcRoot == null) { // Sprite, Texture2D, Material: shallow copy
-				var copy = (Object)((Object)original).MemberwiseClone();
-				copy.name = original.name + "(Clone)";
-				return (T)copy;
-			}
+			GameObject srcRoot = original as GameObject ?? ((Component)(Object)original).gameObject;
 			var map = new Dictionary<Object, Object>();
 			GameObject dstRoot;
 			Host.suspendAwake++;
@@ -164,13 +159,16 @@ namespace UnityEngine {
 			foreach (var c in g.components) if (c is T t) list.Add(t);
 			foreach (var child in g.transform.children) if (child.gameObject.activeSelf) Collect(child.gameObject, list);
 		}
-		// Copies the engine state of src (a component of the same type) into this clone.
-		internal virtual void CopyFrom(Component src, Func<object, object> remap) { }
+		// Copies the engine state of src (a component of the same type) into this clone: its public properties.
+		internal virtual void CopyFrom(Component src, Func<object, object> remap) {
+			foreach (var p in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+				if (p.CanWrite && p.GetIndexParameters().Length == 0 && p.Name != "name")
+					p.SetValue(this, remap(p.GetValue(src)));
+		}
 	}
 
 	public class Behaviour : Component {
 		public bool enabled { get; set; } = true;
-		internal override void CopyFrom(Component src, Func<object, object> remap) { enabled = ((Behaviour)src).enabled; }
 	}
 
 	// Game scripts: messages (Awake, Start, Update, OnDestroy) are found by name; see Host.
