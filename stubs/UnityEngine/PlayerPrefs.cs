@@ -27,14 +27,14 @@ namespace UnityEngine {
 		public static void DeleteAll() { prefs.Clear(); Save(); }
 
 		// Stand-in extension: null = memory only (and clears it); else loads path if it exists and writes every change to it.
-		// File: one entry a line, "type<TAB>key<TAB>value", with \\ \t \n \r escaped.
+		// File: one entry a line, "type<TAB>key<TAB>value".
 		public static void UseFile(string path) {
 			prefs.Clear();
 			file = path;
 			if (path == null || !File.Exists(path)) return;
 			foreach (var line in File.ReadAllLines(path)) {
 				var parts = line.Split('\t');
-				if (parts.Length == 3 && parts[0].Length == 1) prefs[Unescape(parts[1])] = (parts[0][0], Unescape(parts[2]));
+				if (parts.Length == 3 && parts[0].Length == 1) prefs[parts[1]] = (parts[0][0], parts[2]);
 			}
 		}
 
@@ -42,19 +42,8 @@ namespace UnityEngine {
 		static void Save() {
 			if (file == null) return;
 			var sb = new StringBuilder();
-			foreach (var kv in prefs) sb.Append(kv.Value.type).Append('\t').Append(Escape(kv.Key)).Append('\t').Append(Escape(kv.Value.value)).Append('\n');
+			foreach (var kv in prefs) sb.Append(kv.Value.type).Append('\t').Append(kv.Key).Append('\t').Append(kv.Value.value).Append('\n');
 			File.WriteAllText(file, sb.ToString());
-		}
-		static string Escape(string s) { return s.Replace("\\", "\\\\").Replace("\t", "\\t").Replace("\n", "\\n").Replace("\r", "\\r"); }
-		static string Unescape(string s) {
-			var sb = new StringBuilder();
-			for (int i = 0; i < s.Length; i++) {
-				char c = s[i];
-				if (c != '\\' || i + 1 == s.Length) { sb.Append(c); continue; }
-				c = s[++i];
-				sb.Append(c == 't' ? '\t' : c == 'n' ? '\n' : c == 'r' ? '\r' : c);
-			}
-			return sb.ToString();
 		}
 	}
 }
