@@ -47,7 +47,6 @@ namespace UnityEngine {
 			if (p != null) p.children.Add(this);
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
 		// In local space: rotated by the rotation, not scaled.
