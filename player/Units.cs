@@ -121,7 +121,6 @@ namespace Player
 			GameObject go = Obj(type.Name, s.transform);
 			global::Skill skill = (global::Skill)typeof(GameObject).GetMethod("AddComponent", Type.EmptyTypes).MakeGenericMethod(type).Invoke(go, null);
 			skill.iconSprite = Art(type.Name);
-			skill.soldier = s;
 			s.skillList.Add(go.transform);
 			return go.transform;
 		}

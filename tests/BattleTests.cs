@@ -3,14 +3,12 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Tests.Game;
 
 namespace Tests
 {
 	public class BattleTests
 	{
-		static ManagerGameplay Gameplay { get { return Game.Gameplay; } }
-		static ManagerGeneral General { get { return Game.General; } }
-
 		[Fact]
 		public void WavesComeOnTheMissionsLanesThenTheRushAndTheBoss()
 		{

@@ -3,14 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Tests.Game;
 
 namespace Tests
 {
 	public class RuleTests
 	{
-		static ManagerGameplay Gameplay { get { return Game.Gameplay; } }
-		static ManagerGeneral General { get { return Game.General; } }
-
 		[Fact]
 		public void BadgesFollowTheCasualtyThresholdsOfEachMission()
 		{
