@@ -211,6 +211,12 @@ namespace Tests
 			g.Do("wait 2");
 			Assert.Equal(x, Game.Zombies()[0].transform.position.x);
 
+			// the paused time does not count towards the next zombie
+			g.Do("click PanelTop OnClick_Gear", "wait 2.5");
+			Assert.Single(Game.Zombies());
+			g.Do("wait 1");
+			Assert.Equal(2, Game.Zombies().Count);
+
 			g.Do("click ButtonQuit OnClick_Quit");
 			Assert.Equal("MainMenu", Host.SceneName);
 		}

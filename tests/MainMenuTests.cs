@@ -77,12 +77,15 @@ namespace Tests
 		public void MusicCyclesTheVolumeInTheMenuAndInTheGame()
 		{
 			Game g = new Game();
-			foreach (string sprite in new[] { "MusicOff", "Music1", "Music2" })
+			PlayerPrefs.SetFloat("music volume", 0f);
+			Host.LoadScene("MainMenu");
+			Host.Frame();
+			foreach (string sprite in new[] { "Music1", "Music2", "MusicOff" })
 			{
 				g.Do("click ManagerMain OnClickMusic");
 				Assert.Equal(sprite, Game.Find<Image>("ButtonMusic").sprite.name);
 			}
-			Assert.Equal(1f, PlayerPrefs.GetFloat("music volume", -1));
+			Assert.Equal(0f, PlayerPrefs.GetFloat("music volume", -1));
 
 			g.Do("click ManagerMain OnClickNew", "wait 2.5", "click PanelTop OnClick_Music");
 			Assert.Equal(0f, AudioListener.volume);

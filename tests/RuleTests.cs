@@ -139,10 +139,16 @@ namespace Tests
 			g.FightUntil(() => General.panelTutorial.step == PanelTutorial.Step.LetsStartSecond, 60);
 			Assert.Equal("TRUE", PlayerPrefs.GetString("CompleteIntro", "FALSE"));
 
-			g.Do("click PanelTutorial OnClick", "click PanelDeploy OnClick 1", "click Spot0_6 OnClick");
+			// read at a person's pace, the second deploy is taught before the rush, and the two win mission 0
+			g.Do("wait 3", "click PanelTutorial OnClick", "wait 3");
+			Assert.Equal(PanelTutorial.Step.SelectSoldierThumbSecond, General.panelTutorial.step);
+			g.Do("click PanelDeploy OnClick 1", "wait 3", "click Spot0_6 OnClick");
 			Assert.Equal(PanelTutorial.Step.CompleteTutGameplay, General.panelTutorial.step);
 			Assert.False(General.panelTutorial.isInTutorial);
 			Assert.Equal(2, Game.Soldiers().Count);
+			Assert.Equal(ManagerGameplay.Stage.InGameNormal, Gameplay.stage);
+			g.Fight(150);
+			Assert.True(PlayerPrefs.GetInt("mission0", 0) > 0);
 		}
 
 		[Fact]

@@ -23,6 +23,7 @@ public class ManagerMain : MonoBehaviour
     void Start()
     {
         float v = PlayerPrefs.GetFloat("music volume", 1f);
+        musicVolume = v;
         AudioListener.volume = v;
         
         if (v == 1f)

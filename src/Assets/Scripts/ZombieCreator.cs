@@ -27,7 +27,7 @@ public class ZombieCreator : MonoBehaviour
 		// 0 normal, 1 strong, 2 skeleton, 3 parachute, 4 bomb, 5 axe
 		zType = new int[48][];
 
-		zType[0] = new int[] {0, 0, 0};
+		zType[0] = new int[] {0, 0, 0, 0, 0, 0, 0, 0};
 		zType[1] = new int[] {0, 0, 0};
 		zType[2] = new int[] {0, 0, 0, 0};
 		zType[3] = new int[] {1, 0, 1, 0};
@@ -89,8 +89,12 @@ public class ZombieCreator : MonoBehaviour
 
 	void Update()
 	{
+		// paused time does not count towards the next zombie
 		if (mGameplay.isPaused)
+		{
+			t0Create += Time.deltaTime;
 			return;
+		}
 
 		// the normal wave, one by one
 		if (mGameplay.stage == ManagerGameplay.Stage.InGameNormal && Time.time - t0Create > tInterval)
