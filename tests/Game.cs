@@ -21,8 +21,15 @@ namespace Tests
 			Random.InitState(seed);
 			Commands.RegisterScenes();
 			commands = new Commands(new StringWriter());
+			Load(scene);
+		}
+
+		// a scene loaded as at the player's start, from the saved PlayerPrefs
+		public Game Load(string scene)
+		{
 			Host.LoadScene(scene);
 			Host.Frame();
+			return this;
 		}
 
 		public Game Do(params string[] lines)

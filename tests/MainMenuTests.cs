@@ -10,13 +10,12 @@ namespace Tests
 		[Fact]
 		public void StartOpensOnTheMainMenuWithTheSavedVolume()
 		{
-			new Game();
+			Game g = new Game();
 			Assert.Equal("MainMenu", Host.SceneName);
 			Assert.Equal("Music2", Game.Find<Image>("ButtonMusic").sprite.name);
 
 			PlayerPrefs.SetFloat("music volume", 0.3f);
-			Host.LoadScene("MainMenu");
-			Host.Frame();
+			g.Load("MainMenu");
 			Assert.Equal("Music1", Game.Find<Image>("ButtonMusic").sprite.name);
 			Assert.Equal(0.3f, AudioListener.volume);
 		}
@@ -78,8 +77,7 @@ namespace Tests
 		{
 			Game g = new Game();
 			PlayerPrefs.SetFloat("music volume", 0f);
-			Host.LoadScene("MainMenu");
-			Host.Frame();
+			g.Load("MainMenu");
 			foreach (string sprite in new[] { "Music1", "Music2", "MusicOff" })
 			{
 				g.Do("click ManagerMain OnClickMusic");
