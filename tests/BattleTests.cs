@@ -1,4 +1,5 @@
 // Jobs 8-19: the battle, played through the player's Gameplay scene with a person's clicks and taps.
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -54,6 +55,31 @@ namespace Tests
 			Assert.True(sandbag.paraHP < 150);
 			Assert.True(General.numCoin > 90 + 2 * 30 - 50);
 			Assert.Empty(Host.Exceptions);
+
+			// a piercing shot (Update's roll of paraPierce) hits each zombie in range once: the closest too, and the
+			// one after a zombie it kills; two more zombies come on each gunman's lane
+			g = Game.Battle(8, 1, 6).Do("click PanelDeploy OnClick 2", "click Spot0_7 OnClick", "click PanelDeploy OnClick 3", "click Spot1_7 OnClick", "wait 8");
+			foreach (Soldier gunman in Game.Soldiers())
+			{
+				int row = gunman.spotDest.GetComponent<Spot>().rowNum;
+				List<Transform> lane = Gameplay.zombieLists[row];
+				Gameplay.OnCreateZombie(row, 1);
+				Gameplay.OnCreateZombie(row, 1);
+				while (lane.Last().position.x - gunman.transform.position.x > gunman.paraRange - 0.5f)
+					g.Do("wait 0.1");
+				g.Do("click PanelTop OnClick_Gear", "wait 1");
+				for (bool killed = false; !killed; )
+				{
+					Zombie[] zombies = lane.Where(z => z.position.x - gunman.transform.position.x < gunman.paraRange).Select(z => z.GetComponent<Zombie>()).ToArray();
+					float[] hp = zombies.Select(z => z.paraHP).ToArray();
+					Assert.NotEmpty(zombies);
+					gunman.OnShoot(true);
+					for (int i = 0; i < zombies.Length; i++)
+						Assert.Equal(hp[i] - gunman.paraDmg, zombies[i].paraHP);
+					killed = zombies.Any(z => z.paraHP <= 0);
+				}
+				g.Do("click PanelTop OnClick_Gear");
+			}
 		}
 
 		[Fact]

@@ -156,7 +156,7 @@ public class MGunner : Soldier {
 
 		Transform enemyTarget = null;
 		float rClosestZombie = 10f;
-		foreach (Transform zombie in mGeneral.mGameplay.zombieLists[spotDest.GetComponent<Spot>().rowNum]){
+		foreach (Transform zombie in mGeneral.mGameplay.zombieLists[spotDest.GetComponent<Spot>().rowNum].ToArray ()){
 			float rEnemy = Mathf.Abs (zombie.position.x - transform.position.x);
 			if(rEnemy < rClosestZombie){
 				enemyTarget = zombie;
@@ -175,7 +175,7 @@ public class MGunner : Soldier {
 				bloodSplash.transform.position = new Vector3 (zombie.position.x,yBlood,zombie.position.z-0.3f);
 			}
 		}
-		if(enemyTarget != null){
+		if(enemyTarget != null && !(isPiercing && rClosestZombie < paraRange)){
 			enemyTarget.GetComponent<Zombie> ().OnShot (paraDmg,(this.GetType() == typeof(Shotgunman)),false,false);
 
 			Transform bloodFlow = Instantiate (mGeneral.mGameplay.prefBloodShoot);

@@ -105,7 +105,7 @@ public class PanelMission : AnimatedObject
 		// if this is the first page OR last level on previous page has been cleared, 
 		// figure out which is an unlock-able button and set interactable
 		if (panelIndex == 0 ||
-		    mGeneral.mMission.panelList[0].GetComponent<PanelMission>().buttonList[23].GetComponent<ButtonMission>().numBadge > 0)
+		    mGeneral.mMission.panelList[panelIndex-1].GetComponent<PanelMission>().buttonList[23].GetComponent<ButtonMission>().numBadge > 0)
 		{
 			for (int i=0; i<buttonList.Count; i++)
 			{

@@ -395,7 +395,7 @@ public class Soldier : MonoBehaviour
         //find the enemy and deal damage
         float minDist = 10;
         Transform closestRightEnemy = null;
-        for (int i = 0; i < mGeneral.mGameplay.zombieLists [spotDest.GetComponent<Spot>().rowNum].Count; i++) {
+        for (int i = mGeneral.mGameplay.zombieLists [spotDest.GetComponent<Spot>().rowNum].Count - 1; i >= 0; i--) {
             Transform zombieEnemy = mGeneral.mGameplay.zombieLists [spotDest.GetComponent<Spot>().rowNum][i];
             if (zombieEnemy.GetComponent<Zombie>().state != Zombie.State.Parachuting) {
                 float distance = Mathf.Abs (zombieEnemy.position.x - transform.position.x);
@@ -423,7 +423,7 @@ public class Soldier : MonoBehaviour
             }
         }
 
-        if (closestRightEnemy != null) {
+        if (closestRightEnemy != null && !(isPiercing && minDist < paraRange)) {
             closestRightEnemy.GetComponent<Zombie>().OnShot (paraDmg, this.GetType () == typeof(Shotgunman), false, false);
 
             Transform bloodShoot = Instantiate (mGeneral.mGameplay.prefBloodShoot) as Transform;
