@@ -65,7 +65,7 @@ namespace Tests
 				List<Transform> lane = Gameplay.zombieLists[row];
 				Gameplay.OnCreateZombie(row, 1);
 				Gameplay.OnCreateZombie(row, 1);
-				while (lane.Last().position.x - gunman.transform.position.x > gunman.paraRange - 0.5f)
+				for (int i = 0; i < 100 && lane.Last().position.x - gunman.transform.position.x > gunman.paraRange - 0.5f; i++)
 					g.Do("wait 0.1");
 				g.Do("click PanelTop OnClick_Gear", "wait 1");
 				for (bool killed = false; !killed; )
