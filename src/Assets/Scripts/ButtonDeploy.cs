@@ -223,7 +223,7 @@ public class ButtonDeploy : AnimatedObject {
 				panelDeploy.audioError.Play();
 				
 				Transform objInfo = 
-					Transform.Instantiate(panelDeploy.mGeneral.mGameplay.prefInfoPopup) as Transform;
+					Transform.Instantiate(panelDeploy.mGeneral.mGameplay.prefInfoPopup);
 				objInfo.SetParent(panelDeploy.mGeneral.mGameplay.canvasGameplay.transform, true);
 				objInfo.localScale = new Vector3(1, 1, 1);
 				

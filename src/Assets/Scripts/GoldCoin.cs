@@ -62,7 +62,7 @@ public class GoldCoin : AnimatedObject {
 		mGeneral.numCoin += amount;
 		mGeneral.panelTop.UpdateNumCoin ();
 		Invoke ("OnDestroy", 0.8f);
-		Transform tempInfoPopup = (Transform)Instantiate (mGeneral.mGameplay.prefInfoPopup);
+		Transform tempInfoPopup = Instantiate (mGeneral.mGameplay.prefInfoPopup);
 		tempInfoPopup.SetParent (mGeneral.mGameplay.canvasGameplay.transform, true);
 		tempInfoPopup.localScale = new Vector3 (1f, 1f, 1f);
 		tempInfoPopup.GetComponent<InfoPopup> ().OnInitialize (new Vector2 (transform.position.x, transform.position.y));

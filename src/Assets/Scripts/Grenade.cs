@@ -49,11 +49,11 @@ public class Grenade : MonoBehaviour {
 
 	public void OnBlast(){
 		for (int i=0;i<20;i++){
-			Transform tempMud = (Transform)Instantiate(mGeneral.mGameplay.prefMud);
+			Transform tempMud = Instantiate(mGeneral.mGameplay.prefMud);
 			tempMud.position = transform.position + new Vector3(0,0,0.1f);
 			tempMud.GetComponent<Mud>().groundY = transform.position.y;
 		}
-		Transform tempExplosion = (Transform)Instantiate (mGeneral.mGameplay.prefExplosion);
+		Transform tempExplosion = Instantiate (mGeneral.mGameplay.prefExplosion);
 		tempExplosion.position = transform.position;
 		Destroy (this.gameObject);
 		for (int i=0;i<mGeneral.mGameplay.zombieLists[rowNum].Count;i++){

@@ -9,7 +9,7 @@ public class GunmanPanelWiki : MonoBehaviour {
 	public Transform textSpecial;
 	public Transform black;
 	void Start () {
-		soldier = (Transform)Instantiate (tempSoldier);
+		soldier = Instantiate (tempSoldier);
 		soldier.GetComponent<Soldier> ().ChangeState (Soldier.State.Demo);
 		soldier.parent = transform;
 		soldier.localPosition = new Vector3 (-200,-20,-1.5f);

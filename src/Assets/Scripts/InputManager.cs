@@ -138,7 +138,7 @@ public class InputManager : MonoBehaviour {
 				if (i >= mGameplay.mGeneral.tempSniper.GetComponent<Sniper>().paraMultiShot){
 					break;
 				}
-				Transform tempTargetMarker = (Transform)Instantiate(mGameplay.prefTargetMarker);
+				Transform tempTargetMarker = Instantiate(mGameplay.prefTargetMarker);
 				tempTargetMarker.position = zombieList[i].position + new Vector3(0,1,-0.5f);
 				tempTargetMarker.SetParent(zombieList[i]);
 				zombieList[i].GetComponent<Zombie>().OnShotSniperDelayed(Random.Range(1.6f,2.2f));
@@ -205,7 +205,7 @@ public class InputManager : MonoBehaviour {
 				if (i >= mGameplay.mGeneral.tempChocolate.GetComponent<Chocolate>().paraMultiShot){
 					break;
 				}
-				Transform tempTargetChoco = (Transform)Instantiate(mGameplay.prefTargetChoco);
+				Transform tempTargetChoco = Instantiate(mGameplay.prefTargetChoco);
 				tempTargetChoco.position = soldierList[i].position + new Vector3(0,1.3f,-0.5f);
 				tempTargetChoco.SetParent(soldierList[i]);
 				soldierList[i].GetComponent<Soldier>().EatChocolate(mGameplay.mGeneral.tempChocolate.GetComponent<Chocolate>().paraDuration);

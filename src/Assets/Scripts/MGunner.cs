@@ -187,11 +187,11 @@ public class MGunner : Soldier {
 	}
 
 	public override void CalculateStats(){
-		paraDmg = skillDmg.GetComponent<Skill> ().lvl * 2f + (float)paraDmgInitial;
-		paraHP = skillHP.GetComponent<Skill> ().lvl * 10f + (float)paraHPInitial;
+		paraDmg = skillDmg.GetComponent<Skill> ().lvl * 2f + paraDmgInitial;
+		paraHP = skillHP.GetComponent<Skill> ().lvl * 10f + paraHPInitial;
 
-		paraDmgNext = (1 + skillDmg.GetComponent<Skill> ().lvl) * 2f + (float)paraDmgInitial;;
-		paraHPNext = (1 + skillHP.GetComponent<Skill> ().lvl) * 10f + (float)paraHPInitial;;
+		paraDmgNext = (1 + skillDmg.GetComponent<Skill> ().lvl) * 2f + paraDmgInitial;
+		paraHPNext = (1 + skillHP.GetComponent<Skill> ().lvl) * 10f + paraHPInitial;
 
 		base.CalculateStats ();
 	}

@@ -237,7 +237,7 @@ public class ManagerGameplay : MonoBehaviour {
         if (zType != 3) // Don't have to account for parachuting yet. 
         {
             Vector3 pos = new Vector3(6.6f, panelSpot.spotArray[rowNum, 0].position.y - 0.5f, 5f + Random.Range(-0.2f, 0.2f) - rowNum* 0.5f);
-            zCreated = Instantiate(mGeneral.tempZombieList[zType], pos, new Quaternion()) as Transform;
+            zCreated = Instantiate(mGeneral.tempZombieList[zType], pos, new Quaternion());
             zCreated.GetComponent<Zombie>().ChangeState(Zombie.State.Run);
         }
         else
@@ -245,7 +245,7 @@ public class ManagerGameplay : MonoBehaviour {
             Vector3 pLanding = landingPostList[rowNum].position;
 
             Vector3 pos = new Vector3(pLanding.x, 3.0f, 5f + Random.Range(-0.2f, 0.2f) - rowNum * 0.5f);
-            zCreated = Instantiate(mGeneral.tempZombieList[zType], pos, new Quaternion()) as Transform;
+            zCreated = Instantiate(mGeneral.tempZombieList[zType], pos, new Quaternion());
             zCreated.GetComponent<ZombieParachute>().yLanding = pLanding.y - 0.3f;
             zCreated.GetComponent<Zombie>().ChangeState(Zombie.State.Parachuting);
         }
@@ -258,7 +258,7 @@ public class ManagerGameplay : MonoBehaviour {
         zCreated.GetComponent<Zombie>().rowNum = rowNum; // pass down row info
 
         // modify indicator position;
-        mGeneral.panelTop.indicator.GetComponent<Indicator>().SetNewPosition((float)(zCreator.iCurrent + 1) / (float)zCreator.zType[zCreator.iLevel].Length);
+        mGeneral.panelTop.indicator.GetComponent<Indicator>().SetNewPosition((float)(zCreator.iCurrent + 1) / zCreator.zType[zCreator.iLevel].Length);
     }
 
     public void OnCreateBoss()
@@ -266,7 +266,7 @@ public class ManagerGameplay : MonoBehaviour {
         Transform zCreated;
         int rowNum = UnityEngine.Random.Range(0, panelSpot.rowEnabled);
         Vector3 pos = new Vector3(6.6f, panelSpot.spotArray[rowNum, 0].position.y - 0.5f, 5f + Random.Range(-0.2f, 0.2f) - rowNum * 0.5f);
-        zCreated = Instantiate(mGeneral.tempZombieStrongStick, pos, new Quaternion()) as Transform;
+        zCreated = Instantiate(mGeneral.tempZombieStrongStick, pos, new Quaternion());
         zCreated.GetComponent<Zombie>().ChangeState(Zombie.State.Run);
 
         zombieLists[rowNum].Add(zCreated);
@@ -290,14 +290,14 @@ public class ManagerGameplay : MonoBehaviour {
         if(soldier.GetComponent<Soldier>().isInstantDeploy)
         {
             Vector3 pos = new Vector3(spot.position.x, spot.position.y, 5f);
-            sCreated = Instantiate(soldier, pos, new Quaternion()) as Transform;
+            sCreated = Instantiate(soldier, pos, new Quaternion());
             sCreated.GetComponent<Soldier>().state = Soldier.State.Idle;
             sCreated.localScale = new Vector3(0.6f, 0.6f, 1f);
         }
         else
         {
             Vector3 pos = new Vector3(-7f, spot.position.y - 0.5f, 5f + Random.Range(-0.2f, 0.2f) - spot.GetComponent<Spot>().rowNum * 0.5f);
-            sCreated = Instantiate(soldier, pos, new Quaternion()) as Transform;
+            sCreated = Instantiate(soldier, pos, new Quaternion());
             sCreated.GetComponent<Soldier>().state = Soldier.State.Run;
 
             audioSoldierReady.Play();

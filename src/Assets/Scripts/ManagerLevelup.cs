@@ -46,7 +46,7 @@ public class ManagerLevelup : MonoBehaviour
         panelNewSoldier.gameObject.SetActive(true);
         panelNewSoldier.OnSlideIn();
 
-        Transform _newSoldier = (Transform)Instantiate(newSoldier);
+        Transform _newSoldier = Instantiate(newSoldier);
         _newSoldier.GetComponent<Soldier>().ChangeState(Soldier.State.Demo);
         _newSoldier.parent = panelNewSoldier.transform;
         _newSoldier.localPosition = new Vector3(-200, -20, -1.5f);

@@ -71,15 +71,15 @@ public class Rifleman : Soldier {
 
 
 	public override void CalculateStats(){
-		paraDmg = skillDmg.GetComponent<Skill> ().lvl * 1f + (float)paraDmgInitial;
-		paraHP = skillHP.GetComponent<Skill> ().lvl * 10 + (float)paraHPInitial;
-		paraMelee = skillMelee.GetComponent<Skill>().lvl*3 + (float)paraMeleeInitial;
-		paraRange = skillRange.GetComponent<Skill> ().lvl * 1 + (float)paraRangeInitial;
+		paraDmg = skillDmg.GetComponent<Skill> ().lvl * 1f + paraDmgInitial;
+		paraHP = skillHP.GetComponent<Skill> ().lvl * 10 + paraHPInitial;
+		paraMelee = skillMelee.GetComponent<Skill>().lvl*3 + paraMeleeInitial;
+		paraRange = skillRange.GetComponent<Skill> ().lvl * 1 + paraRangeInitial;
 
-		paraDmgNext = (1 + skillDmg.GetComponent<Skill> ().lvl) * 1f + (float)paraDmgInitial;
-		paraHPNext = (1 + skillHP.GetComponent<Skill> ().lvl) * 10 + (float)paraHPInitial;
-		paraMeleeNext = (1 + skillMelee.GetComponent<Skill> ().lvl) * 3 + (float)paraMeleeInitial;
-		paraRangeNext = (1 + skillRange.GetComponent<Skill> ().lvl) * 1 + (float)paraRangeInitial;
+		paraDmgNext = (1 + skillDmg.GetComponent<Skill> ().lvl) * 1f + paraDmgInitial;
+		paraHPNext = (1 + skillHP.GetComponent<Skill> ().lvl) * 10 + paraHPInitial;
+		paraMeleeNext = (1 + skillMelee.GetComponent<Skill> ().lvl) * 3 + paraMeleeInitial;
+		paraRangeNext = (1 + skillRange.GetComponent<Skill> ().lvl) * 1 + paraRangeInitial;
 
 
 		base.CalculateStats ();

@@ -75,13 +75,13 @@ public class SMGunner : Soldier {
 	}
 
 	public override void CalculateStats(){
-		paraDmg = skillDmg.GetComponent<Skill> ().lvl * 1f + (float)paraDmgInitial;
-		paraHP = skillHP.GetComponent<Skill> ().lvl * 10 + (float)paraHPInitial;
-		paraPierce = skillPierce.GetComponent<Skill> ().lvl * 8 + (float)paraPierceInitial;
+		paraDmg = skillDmg.GetComponent<Skill> ().lvl * 1f + paraDmgInitial;
+		paraHP = skillHP.GetComponent<Skill> ().lvl * 10 + paraHPInitial;
+		paraPierce = skillPierce.GetComponent<Skill> ().lvl * 8 + paraPierceInitial;
 
-		paraDmgNext = (1 + skillDmg.GetComponent<Skill> ().lvl) * 1f + (float)paraDmgInitial;;
-		paraHPNext = (1 + skillHP.GetComponent<Skill> ().lvl) * 10 + (float)paraHPInitial;;
-		paraPierceNext = (1 + skillPierce.GetComponent<Skill> ().lvl) * 8 + (float)paraPierceInitial;;
+		paraDmgNext = (1 + skillDmg.GetComponent<Skill> ().lvl) * 1f + paraDmgInitial;
+		paraHPNext = (1 + skillHP.GetComponent<Skill> ().lvl) * 10 + paraHPInitial;
+		paraPierceNext = (1 + skillPierce.GetComponent<Skill> ().lvl) * 8 + paraPierceInitial;
 
 		base.CalculateStats ();
 	}

@@ -83,8 +83,8 @@ public class Sandbag : Soldier {
 
 
 	public override void CalculateStats(){
-		paraHP = skillHP.GetComponent<Skill> ().lvl * 50 + (float)paraHPInitial;;
-		paraHPNext = (1 + skillHP.GetComponent<Skill> ().lvl) * 50 + (float)paraHPInitial;;
+		paraHP = skillHP.GetComponent<Skill> ().lvl * 50 + paraHPInitial;
+		paraHPNext = (1 + skillHP.GetComponent<Skill> ().lvl) * 50 + paraHPInitial;
 
 		base.CalculateStats ();
 	}

@@ -70,17 +70,17 @@ public class Shotgunman : Soldier {
 
 
 	public override void CalculateStats(){
-		paraDmg = skillDmg.GetComponent<Skill> ().lvl * 3f + (float)paraDmgInitial;
-		paraHP = skillHP.GetComponent<Skill> ().lvl * 10 + (float)paraHPInitial;
-		paraDmgNext = (1 + skillDmg.GetComponent<Skill> ().lvl) * 3f + (float)paraDmgInitial;;
-		paraHPNext = (1 + skillHP.GetComponent<Skill> ().lvl) * 10 + (float)paraHPInitial;;
+		paraDmg = skillDmg.GetComponent<Skill> ().lvl * 3f + paraDmgInitial;
+		paraHP = skillHP.GetComponent<Skill> ().lvl * 10 + paraHPInitial;
+		paraDmgNext = (1 + skillDmg.GetComponent<Skill> ().lvl) * 3f + paraDmgInitial;
+		paraHPNext = (1 + skillHP.GetComponent<Skill> ().lvl) * 10 + paraHPInitial;
 
 
 
 		paraMag = skillMag.GetComponent<Skill> ().lvl * 1 + paraMagInitial;
 		paraMagNext = (1 + skillMag.GetComponent<Skill> ().lvl) * 1 + paraMagInitial;
-		paraRange = skillRange.GetComponent<Skill> ().lvl * 1 + (float)paraRangeInitial;
-		paraRangeNext = (1 + skillRange.GetComponent<Skill> ().lvl) * 1 + (float)paraRangeInitial;
+		paraRange = skillRange.GetComponent<Skill> ().lvl * 1 + paraRangeInitial;
+		paraRangeNext = (1 + skillRange.GetComponent<Skill> ().lvl) * 1 + paraRangeInitial;
 
 		base.CalculateStats ();
 	}

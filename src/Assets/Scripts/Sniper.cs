@@ -36,8 +36,8 @@ public class Sniper : Soldier {
 		
 	public override void CalculateStats(){
 		
-		paraMultiShot = skillMultiShot.GetComponent<Skill> ().lvl * 1 + (float)paraMultiShotInitial;
-		paraMultiShotNext = (1 + skillMultiShot.GetComponent<Skill> ().lvl) * 1 + (float)paraMultiShotInitial;
+		paraMultiShot = skillMultiShot.GetComponent<Skill> ().lvl * 1 + paraMultiShotInitial;
+		paraMultiShotNext = (1 + skillMultiShot.GetComponent<Skill> ().lvl) * 1 + paraMultiShotInitial;
 		
 		base.CalculateStats ();
 	}

@@ -348,7 +348,7 @@ public class Zombie : MonoBehaviour
 		isHeadBlasted = true;
 		head.GetComponent<SpriteRenderer>().sprite = spriteBlastedHead;
 		head.GetComponent<BodyPart>().isNotFlyingButBloodTrail = true;
-		Transform skullFrag = (Transform) Instantiate(this.skullFrag);
+		Transform skullFrag = Instantiate(this.skullFrag);
 		skullFrag.position = new Vector3(transform.position.x, transform.position.y + 0.6f, transform.position.z - 0.2f);
 		skullFrag.GetComponent<BodyPart>().StartFlying
 		(new Vector2(Random.Range(1.5f, 2.5f), Random.Range(1f, 3f)), Random.Range(-500f, -400f), transform.position.y-0.2f);

@@ -375,7 +375,7 @@ public class Soldier : MonoBehaviour
         audioShoot.Play ();
 
         //shell flipping
-        Transform shell = Instantiate (bulletShell) as Transform;
+        Transform shell = Instantiate (bulletShell);
         shell.position = transform.position + new Vector3 (0.4f, 0.5f, -0.3f);
         shell.GetComponent<BulletShell>().pGround = shell.position + new Vector3 (0, -0.5f, 0);
 
@@ -408,8 +408,8 @@ public class Soldier : MonoBehaviour
                     if (distance < paraRange) {//range check
                         zombieEnemy.GetComponent<Zombie>().OnShot (paraDmg, this.GetType () == typeof(Shotgunman), false, false);
 
-                        Transform bloodShoot = Instantiate (mGeneral.mGameplay.prefBloodShoot) as Transform;
-                        Transform bloodSplash = Instantiate (mGeneral.mGameplay.prefBloodSplash) as Transform;
+                        Transform bloodShoot = Instantiate (mGeneral.mGameplay.prefBloodShoot);
+                        Transform bloodSplash = Instantiate (mGeneral.mGameplay.prefBloodSplash);
 
                         float hitY = bulletLine.position.y + Mathf.Tan (bulletLine.rotation.z) * distance;
                         bloodShoot.GetComponent<Transform>().position = new Vector3 (zombieEnemy.position.x, hitY, zombieEnemy.GetComponent<Zombie>().body.position.z - 0.3f);
@@ -426,8 +426,8 @@ public class Soldier : MonoBehaviour
         if (closestRightEnemy != null && !(isPiercing && minDist < paraRange)) {
             closestRightEnemy.GetComponent<Zombie>().OnShot (paraDmg, this.GetType () == typeof(Shotgunman), false, false);
 
-            Transform bloodShoot = Instantiate (mGeneral.mGameplay.prefBloodShoot) as Transform;
-            Transform bloodSplash = Instantiate (mGeneral.mGameplay.prefBloodSplash) as Transform;
+            Transform bloodShoot = Instantiate (mGeneral.mGameplay.prefBloodShoot);
+            Transform bloodSplash = Instantiate (mGeneral.mGameplay.prefBloodSplash);
 
             float hitY = bulletLine.position.y + Mathf.Tan (bulletLine.rotation.z) * minDist;
             bloodShoot.GetComponent<Transform>().position = new Vector3 (closestRightEnemy.position.x, hitY,  closestRightEnemy.GetComponent<Zombie>().body.position.z - 0.3f);
@@ -463,7 +463,7 @@ public class Soldier : MonoBehaviour
                 head.GetComponent<SpriteRenderer>().sprite = spriteUnhappyFace;
             }
 
-            Transform bloodSplash = Instantiate (mGeneral.mGameplay.prefBloodSplash) as Transform;
+            Transform bloodSplash = Instantiate (mGeneral.mGameplay.prefBloodSplash);
             bloodSplash.position = new Vector3 (transform.position.x, transform.position.y + 0.4f, transform.position.z - 0.1f);
         }
 
