@@ -32,9 +32,8 @@ public class BloodSplash : AnimatedObject {
 		
 		// color alpha
 		float alpha = Mathf.Cos((Time.time - tBorn)/life*Mathf.PI * 0.5f);
-		float alpha3 = alpha * 1.5f;
 		
-		transform.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha3);
+		transform.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, alpha * 1.5f);
 		
 		// destroy
 		if(Time.time - tBorn > life)

@@ -190,8 +190,7 @@ public class Grenadier : Soldier
 	public override void OnReadyToShoot()
 	{
 		base.OnReadyToShoot();
-		Transform newGrenade = Instantiate(prefGrenade);
-		grenade = newGrenade;
+		grenade = Instantiate(prefGrenade);
 		grenade.localScale = new Vector3(0.6f, 0.6f, 1f);
 		grenade.SetParent(armFront);
 		grenade.localPosition = pGrenadeLocal;
@@ -200,8 +199,7 @@ public class Grenadier : Soldier
 	public override void OnReload()
 	{
 		base.OnReload();
-		Transform newGrenade = Instantiate(prefGrenade);
-		grenade = newGrenade;
+		grenade = Instantiate(prefGrenade);
 		grenade.localScale = new Vector3(0.6f, 0.6f, 1f);
 		grenade.SetParent(armFront);
 		grenade.localPosition = pGrenadeLocal;

@@ -238,7 +238,6 @@ public class InputManager : MonoBehaviour {
 	public static Vector3 CastRayToWorld(Vector3 position_screen)
 	{		
 		Ray ray = Camera.main.ScreenPointToRay(position_screen);
-		Vector3 position_world = ray.origin + ray.direction * 1f;
-		return position_world;
+		return ray.origin + ray.direction * 1f;
 	}
 }

@@ -22,16 +22,15 @@ public class ManagerMain : MonoBehaviour
     
     void Start()
     {
-        float v = PlayerPrefs.GetFloat("music volume", 1f);
-        musicVolume = v;
-        AudioListener.volume = v;
+        musicVolume = PlayerPrefs.GetFloat("music volume", 1f);
+        AudioListener.volume = musicVolume;
         
-        if (v == 1f)
+        if (musicVolume == 1f)
         {
             buttonMusic.GetComponent<Image>().sprite = music2;
         }
 
-        else if (v == 0.3f)
+        else if (musicVolume == 0.3f)
         {
             buttonMusic.GetComponent<Image>().sprite = music1;
         }
