@@ -62,11 +62,11 @@ public class GoldCoin : AnimatedObject {
 		mGeneral.numCoin += amount;
 		mGeneral.panelTop.UpdateNumCoin ();
 		Invoke ("OnDestroy", 0.8f);
-		Transform tempInfoPopup = Instantiate (mGeneral.mGameplay.prefInfoPopup);
-		tempInfoPopup.SetParent (mGeneral.mGameplay.canvasGameplay.transform, true);
-		tempInfoPopup.localScale = new Vector3 (1f, 1f, 1f);
-		tempInfoPopup.GetComponent<InfoPopup> ().OnInitialize (new Vector2 (transform.position.x, transform.position.y));
-		tempInfoPopup.GetComponent<InfoPopup> ().OnAppear ("+" + amount.ToString() + " Gold");
+		Transform infoPopup = Instantiate (mGeneral.mGameplay.prefInfoPopup);
+		infoPopup.SetParent (mGeneral.mGameplay.canvasGameplay.transform, true);
+		infoPopup.localScale = new Vector3 (1f, 1f, 1f);
+		infoPopup.GetComponent<InfoPopup> ().OnInitialize (new Vector2 (transform.position.x, transform.position.y));
+		infoPopup.GetComponent<InfoPopup> ().OnAppear ("+" + amount.ToString() + " Gold");
 
 		if (mGeneral.panelTutorial.isInTutorial && mGeneral.panelTutorial.step == PanelTutorial.Step.PickUpGold){
 			mGeneral.panelTutorial.StartTutorial(PanelTutorial.Step.CompleteIntro);

@@ -49,18 +49,18 @@ public class Grenade : MonoBehaviour {
 
 	public void OnBlast(){
 		for (int i=0;i<20;i++){
-			Transform tempMud = Instantiate(mGeneral.mGameplay.prefMud);
-			tempMud.position = transform.position + new Vector3(0,0,0.1f);
-			tempMud.GetComponent<Mud>().groundY = transform.position.y;
+			Transform mud = Instantiate(mGeneral.mGameplay.prefMud);
+			mud.position = transform.position + new Vector3(0,0,0.1f);
+			mud.GetComponent<Mud>().groundY = transform.position.y;
 		}
-		Transform tempExplosion = Instantiate (mGeneral.mGameplay.prefExplosion);
-		tempExplosion.position = transform.position;
+		Transform explosion = Instantiate (mGeneral.mGameplay.prefExplosion);
+		explosion.position = transform.position;
 		Destroy (this.gameObject);
 		for (int i=0;i<mGeneral.mGameplay.zombieLists[rowNum].Count;i++){
-			Transform tempZ = mGeneral.mGameplay.zombieLists[rowNum][i];
-			float distX = Mathf.Abs(tempZ.position.x - transform.position.x);
+			Transform zombie = mGeneral.mGameplay.zombieLists[rowNum][i];
+			float distX = Mathf.Abs(zombie.position.x - transform.position.x);
 			if (distX < radiusBlast){
-				tempZ.GetComponent<Zombie>().OnShot(damage,false,true,false);
+				zombie.GetComponent<Zombie>().OnShot(damage,false,true,false);
 			}
 		}
 	}

@@ -138,9 +138,9 @@ public class InputManager : MonoBehaviour {
 				if (i >= mGameplay.mGeneral.tempSniper.GetComponent<Sniper>().paraMultiShot){
 					break;
 				}
-				Transform tempTargetMarker = Instantiate(mGameplay.prefTargetMarker);
-				tempTargetMarker.position = zombieList[i].position + new Vector3(0,1,-0.5f);
-				tempTargetMarker.SetParent(zombieList[i]);
+				Transform targetMarker = Instantiate(mGameplay.prefTargetMarker);
+				targetMarker.position = zombieList[i].position + new Vector3(0,1,-0.5f);
+				targetMarker.SetParent(zombieList[i]);
 				zombieList[i].GetComponent<Zombie>().OnShotSniperDelayed(Random.Range(1.6f,2.2f));
 
 			}
@@ -150,19 +150,19 @@ public class InputManager : MonoBehaviour {
 			if (cost <= mGameplay.mGeneral.numCoin) {
 				mGameplay.mGeneral.panelTop.popupText.GetComponent<PopupText> ().OnAppear ("- " + cost.ToString ());
 				mGameplay.mGeneral.SpendCoin (cost);
-				foreach (Transform p in mGameplay.mGeneral.panelDeploy.buttonList) {
-					if (p.GetComponent<ButtonDeploy> ().isHighlightedInGame) {
-						p.GetComponent<ButtonDeploy>().OnToggleHighlightInGame();
-						p.GetComponent<ButtonDeploy>().StartCoolDown();
-						p.GetComponent<ButtonDeploy>().tCoolDown = 20f;
+				foreach (Transform button in mGameplay.mGeneral.panelDeploy.buttonList) {
+					if (button.GetComponent<ButtonDeploy> ().isHighlightedInGame) {
+						button.GetComponent<ButtonDeploy>().OnToggleHighlightInGame();
+						button.GetComponent<ButtonDeploy>().StartCoolDown();
+						button.GetComponent<ButtonDeploy>().tCoolDown = 20f;
 					}
 				}
 			}
 			else {
 				mGameplay.mGeneral.panelTop.popupText.GetComponent<PopupText> ().OnAppear ("Not Enough Coin.");
-				foreach (Transform p in mGameplay.mGeneral.panelDeploy.buttonList) {
-					if (p.GetComponent<ButtonDeploy> ().isHighlightedInGame) {
-						p.GetComponent<ButtonDeploy>().OnToggleHighlightInGame();
+				foreach (Transform button in mGameplay.mGeneral.panelDeploy.buttonList) {
+					if (button.GetComponent<ButtonDeploy> ().isHighlightedInGame) {
+						button.GetComponent<ButtonDeploy>().OnToggleHighlightInGame();
 					}
 				}
 			}
@@ -172,29 +172,29 @@ public class InputManager : MonoBehaviour {
 		List<Transform> soldierList = new List<Transform> ();
 		List<float> soldierDistance = new List<float> ();
 		for (int i=0;i<mGameplay.soldierLists.Length;i++){
-			foreach (Transform p in mGameplay.soldierLists[i]){
-				if (!p.GetComponent<Soldier>().isInstantDeploy){
-					float rangeMarkZombie = 3;
-					float distStoP = Vector2.Distance(new Vector2(p.position.x,p.position.y),new Vector2(CastRayToWorld(touchP).x,CastRayToWorld(touchP).y));
-					if (distStoP < rangeMarkZombie){
+			foreach (Transform soldier in mGameplay.soldierLists[i]){
+				if (!soldier.GetComponent<Soldier>().isInstantDeploy){
+					float rangeMarkSoldier = 3;
+					float distStoP = Vector2.Distance(new Vector2(soldier.position.x,soldier.position.y),new Vector2(CastRayToWorld(touchP).x,CastRayToWorld(touchP).y));
+					if (distStoP < rangeMarkSoldier){
 						if (soldierDistance.Count > 0){
 							bool isInserted = false;
 							for (int j=0;j<soldierDistance.Count;j++){
 								if ( distStoP < soldierDistance[j]){
 									soldierDistance.Insert(j,distStoP);
-									soldierList.Insert(j,p);
+									soldierList.Insert(j,soldier);
 									isInserted = true;
 									break;
 								}
 							}
 							if (!isInserted){
 								soldierDistance.Add(distStoP);
-								soldierList.Add(p);
+								soldierList.Add(soldier);
 							}
 						}
 						else {
 							soldierDistance.Add(distStoP);
-							soldierList.Add(p);
+							soldierList.Add(soldier);
 						}
 					}
 				}
@@ -205,9 +205,9 @@ public class InputManager : MonoBehaviour {
 				if (i >= mGameplay.mGeneral.tempChocolate.GetComponent<Chocolate>().paraMultiShot){
 					break;
 				}
-				Transform tempTargetChoco = Instantiate(mGameplay.prefTargetChoco);
-				tempTargetChoco.position = soldierList[i].position + new Vector3(0,1.3f,-0.5f);
-				tempTargetChoco.SetParent(soldierList[i]);
+				Transform targetChoco = Instantiate(mGameplay.prefTargetChoco);
+				targetChoco.position = soldierList[i].position + new Vector3(0,1.3f,-0.5f);
+				targetChoco.SetParent(soldierList[i]);
 				soldierList[i].GetComponent<Soldier>().EatChocolate(mGameplay.mGeneral.tempChocolate.GetComponent<Chocolate>().paraDuration);
 				
 			}
@@ -217,18 +217,18 @@ public class InputManager : MonoBehaviour {
 			if (cost <= mGameplay.mGeneral.numCoin) {
 				mGameplay.mGeneral.panelTop.popupText.GetComponent<PopupText> ().OnAppear ("- " + cost.ToString ());
 				mGameplay.mGeneral.SpendCoin (cost);
-				foreach (Transform p in mGameplay.mGeneral.panelDeploy.buttonList) {
-					if (p.GetComponent<ButtonDeploy> ().isHighlightedInGame) {
-						p.GetComponent<ButtonDeploy>().OnToggleHighlightInGame();
-						p.GetComponent<ButtonDeploy>().StartCoolDown();
+				foreach (Transform button in mGameplay.mGeneral.panelDeploy.buttonList) {
+					if (button.GetComponent<ButtonDeploy> ().isHighlightedInGame) {
+						button.GetComponent<ButtonDeploy>().OnToggleHighlightInGame();
+						button.GetComponent<ButtonDeploy>().StartCoolDown();
 					}
 				}
 			}
 			else {
 				mGameplay.mGeneral.panelTop.popupText.GetComponent<PopupText> ().OnAppear ("Not Enough Coin.");
-				foreach (Transform p in mGameplay.mGeneral.panelDeploy.buttonList) {
-					if (p.GetComponent<ButtonDeploy> ().isHighlightedInGame) {
-						p.GetComponent<ButtonDeploy>().OnToggleHighlightInGame();
+				foreach (Transform button in mGameplay.mGeneral.panelDeploy.buttonList) {
+					if (button.GetComponent<ButtonDeploy> ().isHighlightedInGame) {
+						button.GetComponent<ButtonDeploy>().OnToggleHighlightInGame();
 					}
 				}
 			}

@@ -36,10 +36,10 @@ public class LaunchableWeapon : MonoBehaviour {
 				Destroy(this.gameObject);
 			}
 			for (int i=0;i<mGeneral.mGameplay.soldierLists[rowNum].Count;i++){
-				Transform tempS = mGeneral.mGameplay.soldierLists[rowNum][i];
-				if (tempS.GetComponent<Soldier>().state != Soldier.State.Die){
-					if (Vector2.Distance(new Vector2(tempS.position.x,tempS.position.y),new Vector2(transform.position.x,transform.position.y)) < 0.5f){
-						tempS.GetComponent<Soldier>().OnAttacked(damage);
+				Transform soldier = mGeneral.mGameplay.soldierLists[rowNum][i];
+				if (soldier.GetComponent<Soldier>().state != Soldier.State.Die){
+					if (Vector2.Distance(new Vector2(soldier.position.x,soldier.position.y),new Vector2(transform.position.x,transform.position.y)) < 0.5f){
+						soldier.GetComponent<Soldier>().OnAttacked(damage);
 						Destroy(this.gameObject);
 						break;
 					}

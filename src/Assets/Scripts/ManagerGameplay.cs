@@ -359,10 +359,10 @@ public class ManagerGameplay : MonoBehaviour {
             }
 
 
-            int aBadgesEarned = PlayerPrefs.GetInt("mission" + zCreator.iLevel.ToString(), 0);
-            if (panelSummary.numBadgeAwarded > aBadgesEarned)
+            int numBadgeEarned = PlayerPrefs.GetInt("mission" + zCreator.iLevel.ToString(), 0);
+            if (panelSummary.numBadgeAwarded > numBadgeEarned)
             {
-                mGeneral.AwardBadge(panelSummary.numBadgeAwarded - aBadgesEarned);
+                mGeneral.AwardBadge(panelSummary.numBadgeAwarded - numBadgeEarned);
                 PlayerPrefs.SetInt("mission" + zCreator.iLevel.ToString(), panelSummary.numBadgeAwarded);
             }
         }
@@ -484,11 +484,11 @@ public class ManagerGameplay : MonoBehaviour {
         {
             for (int i = 0; i < panelSpot.laneCounter[mGeneral.iMission]; i++)
             {
-                Transform lkp = Instantiate(prefLandingPost);
+                Transform landingPost = Instantiate(prefLandingPost);
 
-                lkp.position = panelSpot.spotArray[i, 0].position;
-                lkp.position = new Vector3(Random.Range(-3f, 3f), lkp.position.y - 0.2f, lkp.position.z);
-                landingPostList.Add(lkp);
+                landingPost.position = panelSpot.spotArray[i, 0].position;
+                landingPost.position = new Vector3(Random.Range(-3f, 3f), landingPost.position.y - 0.2f, landingPost.position.z);
+                landingPostList.Add(landingPost);
             }
         }       
     }

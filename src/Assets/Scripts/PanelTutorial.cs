@@ -62,22 +62,22 @@ public class PanelTutorial : MonoBehaviour {
 		GameObject oGeneral = GameObject.Find ("ManagerGeneral");
 		mGeneral = oGeneral.GetComponent<ManagerGeneral> ();
 		isInTutorial = false;
-		string DEBUG = PlayerPrefs.GetString("CompleteIntro", "FALSE");
-		if (DEBUG == "FALSE") {
+		string complete = PlayerPrefs.GetString("CompleteIntro", "FALSE");
+		if (complete == "FALSE") {
 			isCompleteIntro = false;
 		} else{
 			isCompleteIntro = true;
 		}
 
-		DEBUG = PlayerPrefs.GetString("CompleteLevelup", "FALSE");
-		if (DEBUG == "FALSE") {
+		complete = PlayerPrefs.GetString("CompleteLevelup", "FALSE");
+		if (complete == "FALSE") {
 			isCompleteLevelup = false;
 		} else{
 			isCompleteLevelup = true;
 		}
 
-		DEBUG = PlayerPrefs.GetString("CompleteRetreat", "FALSE");
-		if (DEBUG == "FALSE") {
+		complete = PlayerPrefs.GetString("CompleteRetreat", "FALSE");
+		if (complete == "FALSE") {
 			isCompleteRetreat = false;
 		} else{
 			isCompleteRetreat = true;
@@ -206,11 +206,11 @@ public class PanelTutorial : MonoBehaviour {
 			arrow.gameObject.SetActive(true);
 			arrow.localEulerAngles = new Vector3(0, 0, 42);
 			textTutorial.gameObject.SetActive(true);
-			foreach (Transform ggSoldier in mGeneral.mGameplay.soldierLists[0]) {
-				if (ggSoldier.GetComponent<Soldier>().isWaitingToReload) {
-					arrow.position = ggSoldier.position + new Vector3 (-1.2f, 1.2f, 0.0f);
+			foreach (Transform soldier in mGeneral.mGameplay.soldierLists[0]) {
+				if (soldier.GetComponent<Soldier>().isWaitingToReload) {
+					arrow.position = soldier.position + new Vector3 (-1.2f, 1.2f, 0.0f);
 					arrow.localScale = new Vector3 (0.006f, 0.006f, 1.0f);
-					textTutorial.transform.position = new Vector3 (ggSoldier.position.x + 0.5f, 1.0f, textTutorial.transform.position.z);
+					textTutorial.transform.position = new Vector3 (soldier.position.x + 0.5f, 1.0f, textTutorial.transform.position.z);
 
 				}
 			}

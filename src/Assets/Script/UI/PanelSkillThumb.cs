@@ -100,10 +100,10 @@ public class PanelSkillThumb : MonoBehaviour
 			// set the soldier null
 			soldier = null;
 			// set thumb to empty
-			foreach (ButtonSkill temp in buttonSkillList)
+			foreach (ButtonSkill button in buttonSkillList)
 			{
-				temp.gameObject.GetComponent<Image>().sprite = thumbSkillEmpty;
-				temp.HideAllStars();
+				button.gameObject.GetComponent<Image>().sprite = thumbSkillEmpty;
+				button.HideAllStars();
 			}
 		}
 	}
