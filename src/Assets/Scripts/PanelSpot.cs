@@ -197,7 +197,7 @@ public class PanelSpot : MonoBehaviour
 		this.rowEnabled = numRowEnabled;
 		for(int i = 0; i < this.colMax; i++)
 		{
-			for(int j = 0; j < 4; j++)
+			for(int j = 0; j < this.rowMax; j++)
 			{
 				this.spotArray[j,i].GetComponent<Spot>().OnChangeState(Spot.State.Hidden);
 				this.spotArray[j,i].GetComponent<Spot>().soldierAssigned = null;
