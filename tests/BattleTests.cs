@@ -1,4 +1,4 @@
-// Jobs 8-19: the battle, played through the player's Gameplay scene with a person's clicks and taps.
+// The battle, played through the player's Gameplay scene with a person's clicks and taps.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;

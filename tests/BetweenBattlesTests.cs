@@ -1,4 +1,4 @@
-// Jobs 20-26 of JOBS.md (between battles), played in the player's scenes; then the rules they rest on.
+// Between battles, played in the player's scenes; then the rules they rest on.
 using UnityEngine;
 using Xunit;
 using AssemblyCSharp;

@@ -1,4 +1,4 @@
-// Jobs 1-7: the main menu, music, rate and escape, played through the player's scenes.
+// The main menu, music, rate and escape, played through the player's scenes.
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;

@@ -1,4 +1,4 @@
-// The rules the battle jobs rest on: badges, stages, spots, slots, deaths, cloned gunmen, the intro.
+// The rules the battle rests on: badges, stages, spots, slots, deaths, cloned gunmen, the intro.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
