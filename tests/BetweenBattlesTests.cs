@@ -77,8 +77,9 @@ namespace Tests
 		[Fact]
 		public void UnlockSlot_CostsBadges_AndIsSaved()
 		{
-			Game g = Levelup(20).Do("click PanelDeploy OnClick 4", "wait 1");
+			Game g = Levelup(20).Do("click PanelDeploy OnClick 4", "wait 1", "click PanelUnlock OnClickCancel", "wait 0.2", "click PanelDeploy OnClick 4", "wait 1");
 			Assert.True(Deploy.panelUnlock.isShowing);
+			Assert.True(Deploy.panelUnlock.gameObject.activeSelf);
 			g.Do("click PanelUnlock OnClickUnlock", "wait 1");
 			Assert.Equal(15, General.numBadge);
 			Assert.Equal(15, PlayerPrefs.GetInt("badge", 0));
@@ -90,11 +91,14 @@ namespace Tests
 		[Fact]
 		public void Shop_TopPurchaseSlidesIn_ShowsPrices_UnpaidBuyGivesNoBadges()
 		{
-			Game g = Levelup(5).Do("click PanelTop OnClick_TopPurchase", "wait 1");
+			PanelShop.ObtainPriceInfo("60Badge", "5.99 EUR");
+			Game g = Levelup(5).Do("click PanelTop OnClick_TopPurchase", "wait 1", "click PanelShop OnClickCancel", "wait 0.2", "click PanelTop OnClick_TopPurchase", "wait 1");
 			PanelShop shop = Deploy.panelShop;
 			Assert.True(shop.isShowing);
+			Assert.True(shop.gameObject.activeSelf);
 			Assert.Equal(PanelShop.priceItem1 ?? "0.99 USD", shop.textPrice1.GetComponent<UnityEngine.UI.Text>().text);
 			Assert.Equal(PanelShop.priceItem3 ?? "3.49 USD", shop.textPrice3.GetComponent<UnityEngine.UI.Text>().text);
+			Assert.Equal("5.99 EUR", shop.textPrice4.GetComponent<UnityEngine.UI.Text>().text);
 			g.Do("click PanelShop OnClick_15Badge", "wait 1");
 			Assert.Equal(5, General.numBadge);
 			Assert.Empty(Host.Exceptions);

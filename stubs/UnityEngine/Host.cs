@@ -139,6 +139,9 @@ namespace UnityEngine {
 		internal static void AddInvoke(MonoBehaviour b, string method, float delay) {
 			invokes.Add(new Invocation { target = b, method = method, due = Now + delay, seq = ++seq });
 		}
+		internal static void CancelInvoke(MonoBehaviour b, string method) {
+			invokes.RemoveAll(i => (object)i.target == b && i.method == method);
+		}
 		static void RunInvokes() {
 			while (true) {
 				Invocation next = null;

@@ -177,6 +177,7 @@ namespace UnityEngine {
 		internal long seq;
 		// Calls the method by name (public or private, no parameters) after time seconds of game time.
 		public void Invoke(string methodName, float time) { Host.AddInvoke(this, methodName, time); }
+		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 
 		// As Unity's serializer does: null public strings, lists and 1-D arrays start empty.
 		internal void InitSerialized() {

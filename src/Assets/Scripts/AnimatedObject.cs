@@ -155,6 +155,7 @@ public class AnimatedObject : MonoBehaviour {
 	{
 		this.isSlowingDown = isSlowingDown;
 		isMoving = true;
+		isBouncing = false;
 		animLength = length;
 		t0Anim = Time.time;
 		pStart = sPosition;

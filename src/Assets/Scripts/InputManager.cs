@@ -134,7 +134,8 @@ public class InputManager : MonoBehaviour {
 			}
 		}
 		if (zombieList.Count > 0){
-			for (int i=0;i<zombieList.Count;i++){
+			int cost = mGameplay.mGeneral.tempSniper.GetComponent<Soldier> ().cost;
+			for (int i=0;i<zombieList.Count && cost <= mGameplay.mGeneral.numCoin;i++){
 				if (i >= mGameplay.mGeneral.tempSniper.GetComponent<Sniper>().paraMultiShot){
 					break;
 				}
@@ -146,7 +147,6 @@ public class InputManager : MonoBehaviour {
 			}
 			mGameplay.mGeneral.panelTutorial.OnHide();
 			mGameplay.isSniperWaitingCommand = false;
-			int cost = mGameplay.mGeneral.tempSniper.GetComponent<Soldier> ().cost;
 			if (cost <= mGameplay.mGeneral.numCoin) {
 				mGameplay.mGeneral.panelTop.popupText.GetComponent<PopupText> ().OnAppear ("- " + cost.ToString ());
 				mGameplay.mGeneral.SpendCoin (cost);
@@ -201,7 +201,8 @@ public class InputManager : MonoBehaviour {
 			}
 		}
 		if (soldierList.Count > 0){
-			for (int i=0;i<soldierList.Count;i++){
+			int cost = mGameplay.mGeneral.tempChocolate.GetComponent<Soldier> ().cost;
+			for (int i=0;i<soldierList.Count && cost <= mGameplay.mGeneral.numCoin;i++){
 				if (i >= mGameplay.mGeneral.tempChocolate.GetComponent<Chocolate>().paraMultiShot){
 					break;
 				}
@@ -213,7 +214,6 @@ public class InputManager : MonoBehaviour {
 			}
 			mGameplay.mGeneral.panelTutorial.OnHide();
 			mGameplay.isChocoWaitingTarget = false;
-			int cost = mGameplay.mGeneral.tempChocolate.GetComponent<Soldier> ().cost;
 			if (cost <= mGameplay.mGeneral.numCoin) {
 				mGameplay.mGeneral.panelTop.popupText.GetComponent<PopupText> ().OnAppear ("- " + cost.ToString ());
 				mGameplay.mGeneral.SpendCoin (cost);

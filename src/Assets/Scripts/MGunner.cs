@@ -166,13 +166,13 @@ public class MGunner : Soldier {
 			if (isPiercing == true){
 				if(rEnemy < paraRange){
 					zombie.GetComponent<Zombie> ().OnShot (paraDmg,(this.GetType() == typeof(Shotgunman)),false,false);
-				}
 
-				Transform bloodFlow = Instantiate (mGeneral.mGameplay.prefBloodShoot);
-				Transform bloodSplash = Instantiate (mGeneral.mGameplay.prefBloodSplash);
-				float yBlood = bulletLine.position.y + Mathf.Tan (bulletLine.rotation.z) * rEnemy;
-				bloodFlow.transform.position = new Vector3 (zombie.position.x,yBlood,zombie.position.z-0.3f);
-				bloodSplash.transform.position = new Vector3 (zombie.position.x,yBlood,zombie.position.z-0.3f);
+					Transform bloodFlow = Instantiate (mGeneral.mGameplay.prefBloodShoot);
+					Transform bloodSplash = Instantiate (mGeneral.mGameplay.prefBloodSplash);
+					float yBlood = bulletLine.position.y + Mathf.Tan (bulletLine.eulerAngles.z * Mathf.Deg2Rad) * rEnemy;
+					bloodFlow.transform.position = new Vector3 (zombie.position.x,yBlood,zombie.position.z-0.3f);
+					bloodSplash.transform.position = new Vector3 (zombie.position.x,yBlood,zombie.position.z-0.3f);
+				}
 			}
 		}
 		if(enemyTarget != null && !(isPiercing && rClosestZombie < paraRange)){
@@ -180,7 +180,7 @@ public class MGunner : Soldier {
 
 			Transform bloodFlow = Instantiate (mGeneral.mGameplay.prefBloodShoot);
 			Transform bloodSplash = Instantiate (mGeneral.mGameplay.prefBloodSplash);
-			float yBlood = bulletLine.position.y + Mathf.Tan (bulletLine.rotation.z) * rClosestZombie;
+			float yBlood = bulletLine.position.y + Mathf.Tan (bulletLine.eulerAngles.z * Mathf.Deg2Rad) * rClosestZombie;
 			bloodFlow.transform.position = new Vector3 (enemyTarget.position.x,yBlood,enemyTarget.position.z-0.3f);
 			bloodSplash.transform.position = new Vector3 (enemyTarget.position.x,yBlood,enemyTarget.position.z-0.3f);
 		}

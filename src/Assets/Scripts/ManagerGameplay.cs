@@ -90,7 +90,7 @@ public class ManagerGameplay : MonoBehaviour {
         for (int i = 0; i < panelSpot.rowEnabled; i++)
         {
             {
-                for (int j = 0; j < zombieLists[i].Count; j++)
+                for (int j = zombieLists[i].Count - 1; j >= 0; j--)
                 {
                     // null could mean: 1. has not been initialized; 2. destroyed
                     //                  Here the zombieList has been initialized. so object being null -> Destroyed.
@@ -99,7 +99,7 @@ public class ManagerGameplay : MonoBehaviour {
                     }
                 }
 
-                for (int j = 0; j < soldierLists[i].Count; j++)
+                for (int j = soldierLists[i].Count - 1; j >= 0; j--)
                 {
                     if (soldierLists[i][j] == null) {
                         soldierLists[i].RemoveAt(j);
@@ -108,7 +108,7 @@ public class ManagerGameplay : MonoBehaviour {
             }
         }
 
-        for (int i = 0; i < goldList.Count; i++ )
+        for (int i = goldList.Count - 1; i >= 0; i-- )
         {
             if (goldList[i] == null)
                 goldList.RemoveAt(i);
@@ -168,6 +168,7 @@ public class ManagerGameplay : MonoBehaviour {
             if (Time.time - t0CameraShake > cameraShakeLength) // run camera shake for 0.8 second
             {
                 isCameraShaking = false;
+                Camera.main.transform.position = new Vector3(0f, Camera.main.transform.position.y, Camera.main.transform.position.z);
             }
         }
     }

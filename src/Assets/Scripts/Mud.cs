@@ -38,8 +38,11 @@ public class Mud : AnimatedObject
 
         if (transform.position.y < groundY)
         {
-            StartColorChange(new Color(1f, 1f, 1f, 0f), new Color(1f, 1f, 1f, 1f), fadeLength);
-            Invoke("OnDestroy", this.fadeLength);
+            if (!this.isColorChanging)
+            {
+                StartColorChange(new Color(1f, 1f, 1f, 1f), new Color(1f, 1f, 1f, 0f), fadeLength);
+                Invoke("OnDestroy", this.fadeLength);
+            }
         }
         else
         {

@@ -59,10 +59,11 @@ public class PanelSummary : AnimatedObject
 
 	public void OnSlideAway()
 	{
-		if(!this.isMoving)
+		if(!this.isMoving || this.pEnd == (Vector2)this.pFinal)
 		{
 			this.StartMovingBounce(this.pFinal,this.pInitial,0.5f,true);
 		}		
+		CancelInvoke("OnShowNextBadge");
 		this.OnHideBadges();
 	}
 

@@ -38,6 +38,7 @@ public class PanelUnlock : AnimatedObject
 
 	public void OnSlideIn(Transform buttonDeploy)
 	{
+		CancelInvoke("OnHide");
 		StartMovingBounce(pInitial, pFinal, 0.5f);
 		isShowing = true;
 		black.gameObject.SetActive(true);

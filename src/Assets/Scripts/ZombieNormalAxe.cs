@@ -29,6 +29,7 @@ public class ZombieNormalAxe : Zombie {
                         Transform soldier = mGeneral.mGameplay.soldierLists[rowNum][i];
                         if (this.transform.position.x - soldier.position.x < range) {
                             ChangeState(State.Shoot);
+                            break;
                         }
                     }
                 }

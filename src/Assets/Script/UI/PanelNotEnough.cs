@@ -50,6 +50,7 @@ public class PanelNotEnough : AnimatedObject
 	#region Command Function
 	public void OnSlideIn()
 	{
+		CancelInvoke("OnHide");
 		StartMovingBounce(pInitial, pFinal, 0.5f, true);
 		isShowing = true;
 		black.gameObject.SetActive(true);

@@ -76,6 +76,10 @@ public class PanelShop : AnimatedObject
 			{
 				this.textPrice3.GetComponent<Text>().text = "3.49 USD";
 			}
+			if (priceItem4 != null)
+			{
+				this.textPrice4.GetComponent<Text>().text = priceItem4;
+			}
 		}
 	}
 	#endregion
@@ -84,6 +88,7 @@ public class PanelShop : AnimatedObject
 	#region Command Function
 	public void OnSlideIn()
 	{
+		CancelInvoke("OnHide");
 		StartMovingBounce(pInitial, pFinal, 0.5f, true);
 		isShowing = true;
 		black.gameObject.SetActive(true);

@@ -411,7 +411,7 @@ public class Soldier : MonoBehaviour
                         Transform bloodShoot = Instantiate (mGeneral.mGameplay.prefBloodShoot);
                         Transform bloodSplash = Instantiate (mGeneral.mGameplay.prefBloodSplash);
 
-                        float hitY = bulletLine.position.y + Mathf.Tan (bulletLine.rotation.z) * distance;
+                        float hitY = bulletLine.position.y + Mathf.Tan (bulletLine.eulerAngles.z * Mathf.Deg2Rad) * distance;
                         bloodShoot.GetComponent<Transform>().position = new Vector3 (zombieEnemy.position.x, hitY, zombieEnemy.GetComponent<Zombie>().body.position.z - 0.3f);
                         bloodSplash.GetComponent<Transform>().position = new Vector3 (zombieEnemy.position.x, hitY, zombieEnemy.GetComponent<Zombie>().body.position.z - 0.3f);
 
@@ -429,7 +429,7 @@ public class Soldier : MonoBehaviour
             Transform bloodShoot = Instantiate (mGeneral.mGameplay.prefBloodShoot);
             Transform bloodSplash = Instantiate (mGeneral.mGameplay.prefBloodSplash);
 
-            float hitY = bulletLine.position.y + Mathf.Tan (bulletLine.rotation.z) * minDist;
+            float hitY = bulletLine.position.y + Mathf.Tan (bulletLine.eulerAngles.z * Mathf.Deg2Rad) * minDist;
             bloodShoot.GetComponent<Transform>().position = new Vector3 (closestRightEnemy.position.x, hitY,  closestRightEnemy.GetComponent<Zombie>().body.position.z - 0.3f);
             bloodSplash.GetComponent<Transform>().position = new Vector3 (closestRightEnemy.position.x, hitY, closestRightEnemy.GetComponent<Zombie>().body.position.z - 0.3f);
 
@@ -459,7 +459,7 @@ public class Soldier : MonoBehaviour
         }
 
         if (!isInstantDeploy) {
-            if (paraHP <= paraHPNext * 0.5f && head.GetComponent<SpriteRenderer>() != spriteUnhappyFace && state != State.Die) {
+            if (paraHP <= paraHPNext * 0.5f && head.GetComponent<SpriteRenderer>().sprite != spriteUnhappyFace && state != State.Die) {
                 head.GetComponent<SpriteRenderer>().sprite = spriteUnhappyFace;
             }
 
